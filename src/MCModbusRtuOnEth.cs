@@ -1,0 +1,239 @@
+using System;
+
+using System.Net.Sockets;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+
+namespace NorriDex {
+    /// <summary>
+    /// ModbusRTUプロトコルをTCP/IPでシリアルデバイスサーバ接続する
+    /// </summary>
+    public class MCModbusRtuOnEth : MCModbusRtu {
+	#region コンストラクタ
+
+	/// <summary>
+	/// コンストラクタ
+	/// </summary>
+	/// <param name="netSettings">ネットワーク設定情報</param>
+	public MCModbusRtuOnEth(NetworkSettings netSettings)
+          : base(netSettings)
+        {
+	  try {
+		TcpSettings = netSettings.Tcp;
+	  }
+	  catch {
+	    base.Dispose(true);
+	    throw;
+	  }
+        }
+
+	/// <summary>
+	/// コンストラクタ
+	/// </summary>
+	public MCModbusRtuOnEth()
+	  : base()
+        {
+        }
+
+	/// <summary>
+	/// デストラクタ (すべてのポートを閉じる)
+	/// </summary>
+	private void ReleaseResources() {
+	  Close();
+	  TcpSettings = null;
+	}
+
+	#endregion
+	#region voidプロパティ
+	/// <summary>
+	/// TCPの接続状態 (親クラスで定義)
+	/// </summary>
+        public override bool isOpen {
+            get {
+                return m_RemoteServer.Connected;
+            }
+		}
+	#endregion
+	#region voidメソッド	
+
+	public static int timeInterval = 0;	// ms
+
+	protected override void broadcastInterval() {
+	    Thread.Sleep((int)TcpSettings.broadcastInterval);
+	}
+
+	protected override void postInterval() {
+	  Thread.Sleep(MCModbusRtuOnEth.timeInterval);
+	}
+
+	protected override void DiscardInBuffer() {
+	  byte[] recvBuffer = new byte[LEN_RCVBUFF];
+	  try {
+		while(m_ServerStream.DataAvailable) {
+		  m_RemoteServer.ReceiveTimeout = 0;
+		  m_ServerStream.Read(recvBuffer, 0, recvBuffer.GetLength(0));
+		}
+	  }
+	  catch (Exception e) {
+
+	  }
+	}
+
+	#endregion
+	#region booleanメソッド
+
+	public override bool Open() {
+
+	  if(bRtuRunning) {
+	      Close();
+	  }
+
+	  try {
+		TcpSettings settings = TcpSettings;
+		m_RemoteServer = new TcpClient(settings.IP_Address, settings.RemotePort);
+		m_ServerStream = m_RemoteServer.GetStream();
+
+
+	  }
+	  catch (Exception e) {
+		AppResource.ErrorMsgBox("STR_FAIL_CONNECT_MODBUSRTU_ETH", e.Message);
+		return false;
+	  }
+	  bRtuRunning = true;
+	  return true;
+	}
+
+	public override bool Close() {
+	  if(bRtuRunning) {
+		bRtuRunning = false;
+		try {
+		  m_RemoteServer.Client.Close();
+		}
+		catch (Exception e) {
+		}
+		try {
+		  m_ServerStream.Close();
+		}
+		catch (Exception e) {
+		}
+		try {
+		  m_RemoteServer.Close();
+		}
+		catch (Exception e) {
+		}
+		m_ServerStream = null;
+		try {
+		  TcpClient temp = m_RemoteServer;
+		  if(!ReferenceEquals(temp,null)) {
+		    ((IDisposable)temp).Dispose();
+		  }
+		}
+		catch (Exception e) {
+		}
+		finally {
+		  m_RemoteServer = null;
+		}
+		return true;
+	  }
+	    return false;
+	}
+
+	#endregion
+	#region プロパティ
+
+	/// <summary>
+	/// TCP接続設定
+	/// </summary>
+        public TcpSettings TcpSettings;
+
+	#endregion
+	#region 基本フィールド
+
+	/// <summary>
+	/// TcpClient (Openで生成)
+	/// </summary>
+	protected TcpClient m_RemoteServer;
+
+	/// <summary>
+	/// ネットワーク ストリームを格納する(Openで生成)
+	/// </summary>
+	protected NetworkStream m_ServerStream;
+
+	#endregion
+	#region byte[]System
+
+	/// <summary>
+	/// バッファにデータを受信する
+	/// </summary>
+	protected override byte[] Recv(int maxBytes) {
+	    bool bEndRcv = true;
+	    int nRcvBytes;
+	    int n;
+	    byte[] recvBuffer = new byte[maxBytes];
+
+	    try {
+		byte[] temp = new byte[maxBytes];
+
+		nRcvBytes = 0;
+		m_RemoteServer.ReceiveTimeout = timeout;
+
+		do {
+		    n = m_ServerStream.Read(temp, 0, temp.GetLength(0));
+		    if (0 < (n + nRcvBytes - temp.GetLength(0))) {
+			n = temp.GetLength(0) - nRcvBytes;
+		    }
+		    Array.Copy(temp, 0, recvBuffer, nRcvBytes, n);
+		    nRcvBytes = n + nRcvBytes;
+		} while (IsEndOfPacket(recvBuffer, nRcvBytes) != bEndRcv && nRcvBytes < temp.GetLength(0));
+		Array.Resize(ref recvBuffer, nRcvBytes);
+		temp = null;
+	    } catch (Exception e) {
+		recvBuffer = null;
+	    }
+
+	    return recvBuffer;
+	}
+
+	#endregion
+	#region booleanSystem
+
+	/// <summary>
+	/// 通信データを送信する
+	/// </summary>
+	/// <param name="sendBuffer">送信データ</param>
+	protected override bool Send(byte[] sendBuffer) {
+	    if(bRtuRunning) {
+		DiscardInBuffer();
+		try {
+		    m_ServerStream.Write(sendBuffer, 0, sendBuffer.GetLength(0));
+		}
+		catch (Exception e) {
+		    SendErrorMsgBox("STR_FAIL_SEND_MODBUSRTU_ETH", e.Message);
+		    return false;
+		}
+		return true;
+	    }
+	    return false;
+	}
+
+	#endregion
+	#region IDisposableの実装
+
+	[HandleProcessCorruptedStateExceptions]
+	protected override void Dispose(bool disposing) {
+	  if(disposing) {
+		try {
+		  ReleaseResources();
+		}
+		finally {
+		  base.Dispose(true);
+		}
+	  }
+	  else {
+		base.Dispose(false);
+	  }
+	}
+
+	#endregion
+    }
+}
