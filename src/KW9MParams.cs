@@ -51,6 +51,36 @@ namespace NorriDex
         [XmlIgnore]
         public byte clock_year;
 
+        // 初期値は画面(frmKWParams)の初期値に合わせる
+        public KW9MParams()
+        {
+            ResponseTime = 1;
+            CT_Type = 5;
+            PrimarySideCurrent = 5;
+            VT_Ratio = 100;                 // 1.00
+            AutoOff = 1;
+            ConvesionRatio_MinusP = 1000;   // 10.00
+            ConvesionRatio_PlusP = 1000;    // 10.00
+            AutoDisplayStart = 10;
+            DisplayCycle = 5;
+            Luminance = 3;
+            ConvesionRatio_MinusT = new ushort[] { 1000, 1000, 1000, 1000 };
+            ConvesionRatio_PlusT = new ushort[] { 1000, 1000, 1000, 1000 };
+            demand_Interval1 = 1;
+            demand_Interval2 = 1;
+            demand_IntervalCur = 1;
+            demand_30PlsRate = 1000;        // 1.000
+            comSetting = new ComSettings();
+            comSetting.BaudRate = 1200;
+
+            ManParams = new KWManualParam[NumOfManItems];
+            for (int i = 0; i < NumOfManItems; i++)
+            {
+                ManParams[i] = new KWManualParam();
+            }
+            dtClock = DateTime.Now;
+        }
+
         // 相線式
         public enum PhaseWireSystem
         {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
-using NorriDex.Properties;
 using System.IO;
 
 namespace NorriDex

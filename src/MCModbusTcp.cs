@@ -180,6 +180,23 @@ namespace NorriDex
             return (base.disasmPacket(unitAddr, function, regAddr, numRegs, byteSendBuffer));
         }
 
+        protected override byte[] createPacket(byte unitAddr, byte function, int regAddr, int numRegs, short[] regValues)
+        {
+            byte[] commonPacket = base.createPacket(unitAddr, function, regAddr, numRegs, regValues);
+            byte[] bytePacket = new byte[MCModbusTcp.HEADER_LGH + commonPacket.GetLength(0)];
+
+            /*------------------------------------------------
+             * TCP固有ヘッダ６バイト付加 (プロトコルIDは0)
+             *------------------------------------------------*/
+            sendTransportID = transportID++;
+            bytePacket[HEADER_TRNS_ID_H] = (byte)(sendTransportID >> 8);
+            bytePacket[HEADER_TRNS_ID_L] = (byte)sendTransportID;
+            bytePacket[HEADER_DLEN_ID_H] = (byte)(commonPacket.GetLength(0) >> 8);
+            bytePacket[HEADER_DLEN_ID_L] = (byte)commonPacket.GetLength(0);
+            Array.Copy(commonPacket, 0, bytePacket, MCModbusTcp.HEADER_LGH, commonPacket.GetLength(0));
+            return bytePacket;
+        }
+
         protected virtual bool IsEndOfPacket(byte[] byteRcvBuffer, int nRcvBytes)
         {
             if (nRcvBytes < HEADER_LGH)
