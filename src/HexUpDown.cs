@@ -20,5 +20,14 @@ namespace NorriDex
                 Text = ((long)Value).ToString((Hexadecimal ? "X" : "D") + nDigits);
             }
         }
+
+        // 空欄は空欄のまま（Mono は Text 設定時に検証して値を表示し直す）
+        protected override void ValidateEditText()
+        {
+            if (Text != "")
+            {
+                base.ValidateEditText();
+            }
+        }
     }
 }

@@ -33,6 +33,23 @@ namespace NorriDex
                 unitMax = 0;
                 strResult = "";
             }
+
+            // 完了時の処理（BackGroundMode と同じ値）
+            public enum CommMode
+            {
+                ReadMon = 0,
+                ApplyMon = 2,
+                BroadcastMon = 3,
+                ReadClock = 4,
+                SyncSetClock = 5,
+                ApplyClock = 6,
+                BroadcastClock = 7,
+                ReadManual = 8,
+                WriteManual = 9,
+                ApplyManual = 10,
+                BroadcastManual = 11,
+                ReadIndividual = 12,
+            };
         };
 
         // 通信モード
