@@ -38,7 +38,7 @@ namespace NorriDex
                 && modbus.SendParams(unitId, 93, 1, new short[] { (short)kw9m.ConvesionRatio_PlusP })
                 && modbus.SendParams(unitId, 95, 3, new short[] { (short)kw9m.AutoDisplayStart, (short)kw9m.DisplayCycle, (short)kw9m.Luminance });
 
-            if (ret && kw9m.KW_type == KWMParams.KW_Types.KW9M_ADVANCED)
+            if (ret && kw9m.KW_type != KWMParams.KW_Types.KW9M_STANDARD)
             {
                 ret = modbus.SendParams(unitId, 83, 4, Array.ConvertAll(kw9m.ConvesionRatio_MinusT, v => (short)v))
                     && modbus.SendParams(unitId, 89, 4, Array.ConvertAll(kw9m.ConvesionRatio_PlusT, v => (short)v))

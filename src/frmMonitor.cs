@@ -216,9 +216,13 @@ namespace NorriDex
                     {
                         logWriter.Close();
                     }
+                    bool bNewFile = !File.Exists(path);
                     logWriter = new StreamWriter(path, true, (log.CodePage == 0) ? AppConfig.AppEncoding : System.Text.Encoding.GetEncoding(log.CodePage));
                     logPath = path;
-                    logWriter.WriteLine(head);
+                    if (bNewFile)
+                    {
+                        logWriter.WriteLine(head);
+                    }
                 }
                 logWriter.WriteLine(row);
                 if (AppConfig.AutoFlush)

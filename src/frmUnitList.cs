@@ -129,7 +129,7 @@ namespace NorriDex
                     }
                     count++;
                     backgroundWorker1.ReportProgress(100 * count / total, new ListViewItem(new string[] {
-                        id.ToString("000"), appStatus.unitStatus[id].ToString(), unit.KW_type.ToString() }));
+                        id.ToString("000"), appStatus.unitStatus[id].ToString(), (unit.KW_type == KWMParams.KW_Types.UNKNOWN) ? "" : (unit.KW_type == KWMParams.KW_Types.KW9M_ADVANCED) ? "Advanced" : "Standard" }));
                 }
             }
         }

@@ -97,7 +97,6 @@ namespace NorriDex.Tests
         public void VerifyAfterBroadcastListsDifferingUnit()
         {
             KWMParamsContainer p = new KWMParamsContainer();
-            p.KWM.KW_type = KWMParams.KW_Types.KW9M_ADVANCED;
             p.KW9M.ResponseTime = 8;
             using (MCComm modbus = MCComm.createComm(settings.Network))
             {
@@ -153,7 +152,7 @@ namespace NorriDex.Tests
                 ShowAndWait(dlg);
                 ListView lv = Find<ListView>(dlg, "lvUnits");
                 Assert.Equal(2, lv.Items.Count);
-                Assert.Equal(new string[] { "001", "CONNECT", "KW9M_ADVANCED" },
+                Assert.Equal(new string[] { "001", "CONNECT", "Advanced" },
                     new string[] { lv.Items[0].SubItems[0].Text, lv.Items[0].SubItems[1].Text, lv.Items[0].SubItems[2].Text });
                 Assert.Equal(new string[] { "003", "ERROR" },
                     new string[] { lv.Items[1].SubItems[0].Text, lv.Items[1].SubItems[1].Text });

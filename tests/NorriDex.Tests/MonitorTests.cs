@@ -38,7 +38,7 @@ namespace NorriDex.Tests
                     g.Rows.Clear();
                     g.Rows.Add("temp", 1, "3B", "Signed16", 0.1, "C", true);
                     g.Rows.Add("none", 1, "10", "Signed16", 1, "", true);     // 無いレジスタ: 失敗
-                    g.Rows.Add("conv", 1, "5090", "Unsigned32", 0.01, "", true);
+                    g.Rows.Add("conv", 1, "13E2", "Unsigned32", 0.01, "", true);
                     ((CheckBox)Field(f, "chkLoggingOn")).Checked = true;
                     ((TextBox)Field(f, "txtLogDir")).Text = dir;
                     ((ComboBox)Field(f, "cbSpanBase")).SelectedIndex = 0;
