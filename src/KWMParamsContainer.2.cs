@@ -28,31 +28,109 @@ namespace NorriDex
                 default: parity = (short)kw9m.comSetting.Parity; break;
             }
 
+            bool advanced = (kw9m.KW_type != KWMParams.KW_Types.KW9M_STANDARD);
+            int ttl = advanced ? 8 : 5;
+
             // SendRecvは渡した配列を書き換えるので毎回新しい配列を渡す
-            bool ret = modbus.SendParams(unitId, 51, 9, new short[] {
+            if (!modbus.SendParams(unitId, 51, 9, new short[] {
                     (short)kw9m.comSetting.BaudRate_id_get(), parity, (short)kw9m.comSetting.StopBits,
                     (short)kw9m.ResponseTime, (short)kw9m.PhaseWire, (short)kw9m.CT_Type,
-                    (short)kw9m.PrimarySideCurrent, (short)kw9m.VT_Ratio, kw9m.TempCorrection })
-                && modbus.SendParams(unitId, 70, 1, new short[] { (short)kw9m.AutoOff })
-                && modbus.SendParams(unitId, 87, 1, new short[] { (short)kw9m.ConvesionRatio_MinusP })
-                && modbus.SendParams(unitId, 93, 1, new short[] { (short)kw9m.ConvesionRatio_PlusP })
-                && modbus.SendParams(unitId, 95, 3, new short[] { (short)kw9m.AutoDisplayStart, (short)kw9m.DisplayCycle, (short)kw9m.Luminance });
-
-            if (ret && kw9m.KW_type != KWMParams.KW_Types.KW9M_STANDARD)
-            {
-                ret = modbus.SendParams(unitId, 83, 4, Array.ConvertAll(kw9m.ConvesionRatio_MinusT, v => (short)v))
-                    && modbus.SendParams(unitId, 89, 4, Array.ConvertAll(kw9m.ConvesionRatio_PlusT, v => (short)v))
-                    && modbus.SendParams(unitId, 30108, 10, new short[] {
-                        (short)kw9m.demnd_Type, (short)kw9m.demand_Interval1, (short)kw9m.demand_Interval2,
-                        (short)kw9m.demand_IntervalCur, (short)kw9m.demand_30Method, (short)kw9m.demand_30Input,
-                        (short)kw9m.demand_30PlsUnit, (short)kw9m.demand_30PlsRate, (short)(kw9m.demand_30PlsRate >> 16),
-                        (short)kw9m.demand_30PlsFact });
-            }
-            if (!ret)
+                    (short)kw9m.PrimarySideCurrent, (short)kw9m.VT_Ratio, kw9m.TempCorrection }))
             {
                 Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
                 return false;
             }
+            if (dlProgress != null)
+            {
+                dlProgress(1, ttl);
+            }
+
+            if (!modbus.SendParams(unitId, 70, 1, new short[] { (short)kw9m.AutoOff }))
+            {
+                Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                return false;
+            }
+            if (dlProgress != null)
+            {
+                dlProgress(2, ttl);
+            }
+
+            if (!modbus.SendParams(unitId, 87, 1, new short[] { (short)kw9m.ConvesionRatio_MinusP }))
+            {
+                Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                return false;
+            }
+            if (dlProgress != null)
+            {
+                dlProgress(3, ttl);
+            }
+
+            if (!modbus.SendParams(unitId, 93, 1, new short[] { (short)kw9m.ConvesionRatio_PlusP }))
+            {
+                Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                return false;
+            }
+            if (dlProgress != null)
+            {
+                dlProgress(4, ttl);
+            }
+
+            if (!modbus.SendParams(unitId, 95, 3, new short[] { (short)kw9m.AutoDisplayStart, (short)kw9m.DisplayCycle, (short)kw9m.Luminance }))
+            {
+                Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                return false;
+            }
+            if (dlProgress != null)
+            {
+                dlProgress(5, ttl);
+            }
+
+            if (advanced)
+            {
+                short[] minusT = new short[4];
+                short[] plusT = new short[4];
+                for (int i = 0; i < 4; i++)
+                {
+                    minusT[i] = (short)kw9m.ConvesionRatio_MinusT[i];
+                    plusT[i] = (short)kw9m.ConvesionRatio_PlusT[i];
+                }
+
+                if (!modbus.SendParams(unitId, 83, 4, minusT))
+                {
+                    Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                    return false;
+                }
+                if (dlProgress != null)
+                {
+                    dlProgress(6, ttl);
+                }
+
+                if (!modbus.SendParams(unitId, 89, 4, plusT))
+                {
+                    Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                    return false;
+                }
+                if (dlProgress != null)
+                {
+                    dlProgress(7, ttl);
+                }
+
+                // KW-9M
+                if (!modbus.SendParams(unitId, 30108, 10, new short[] {
+                        (short)kw9m.demnd_Type, (short)kw9m.demand_Interval1, (short)kw9m.demand_Interval2,
+                        (short)kw9m.demand_IntervalCur, (short)kw9m.demand_30Method, (short)kw9m.demand_30Input,
+                        (short)kw9m.demand_30PlsUnit, (short)kw9m.demand_30PlsRate, (short)(kw9m.demand_30PlsRate >> 16),
+                        (short)kw9m.demand_30PlsFact }))
+                {
+                    Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                    return false;
+                }
+                if (dlProgress != null)
+                {
+                    dlProgress(8, ttl);
+                }
+            }
+
             if (unitId == 0)
             {
                 return true;

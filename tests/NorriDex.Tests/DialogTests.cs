@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NorriDex.Tests
 {
-    // issue 3 のダイアログ: 機器の代わりに KW9MDevice (stubs) を 1, 2 番で起動する
+    // ダイアログ (一括設定・照合, 通信設定, 局番選択, 接続中の機器): 機器の代わりに KW9MDevice (stubs) を 1, 2 番で起動する
     public class DialogTests : IDisposable
     {
         private DeviceServer server;
@@ -140,6 +140,26 @@ namespace NorriDex.Tests
                         Assert.IsType((Type)c[2], comm);
                     }
                 }
+            }
+        }
+
+        [Fact]
+        public void StationSetupOkKeepsCheckedIdsAndCancelDropsThem()
+        {
+            foreach (bool ok in new bool[] { false, true })
+            {
+                using (frmStationSetup dlg = new frmStationSetup(settings))
+                {
+                    dlg.Show();
+                    CheckedListBox clb = Find<CheckedListBox>(dlg, "clbStations");
+                    Assert.Equal(new bool[] { true, true, true, false },
+                        new bool[] { clb.GetItemChecked(0), clb.GetItemChecked(1), clb.GetItemChecked(2), clb.GetItemChecked(3) });
+                    clb.SetItemChecked(1, false);   // 2番を外し
+                    clb.SetItemChecked(9, true);    // 10番を選ぶ
+                    Find<Button>(dlg, ok ? "btnOK" : "btnCancel").PerformClick();
+                }
+                Assert.Equal(!ok, settings.Stations.Connects[2]);
+                Assert.Equal(ok, settings.Stations.Connects[10]);
             }
         }
 

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace NorriDex.Tests
 {
-    // issue 5 の主画面: xvfb 上で開き、機器の代わりに KW9MDevice (stubs) を使う
+    // 主画面 (ファイルの開閉と保存, 読込と設定, 全レジスタ表示): xvfb 上で開き、機器の代わりに KW9MDevice (stubs) を使う
     public class MainWindowTests : IDisposable
     {
         private DeviceServer dev = CommTests.StartDevice();

@@ -59,7 +59,10 @@ namespace NorriDex.Tests
                 p.KW9M.ConvesionRatio_MinusT[0] = 7;
                 p.KW9M.demand_30PlsFact = KW9MParams.Dem30PlsFact.FACT_2000;
 
-                Assert.True(p.SendParams(0, comm, st, null));
+                // 読み返しのない放送でも書込みごとに進捗を報告する
+                int[] last = new int[2];
+                Assert.True(p.SendParams(0, comm, st, (now, ttl) => { last[0] = now; last[1] = ttl; return true; }));
+                Assert.Equal(new int[] { 8, 8 }, last);
                 for (byte unit = 1; unit <= 3; unit++)
                 {
                     KWMParamsContainer read = new KWMParamsContainer();
