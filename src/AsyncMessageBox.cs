@@ -53,6 +53,10 @@ namespace NorriDex
         {
             Form frm = frmMsg;
             frmMsg = null;
+            if (frm != null)
+            {
+                frm.Shown += delegate { frm.Close(); };    // ウィンドウ作成前なら表示後に閉じる
+            }
             if (frm != null && frm.IsHandleCreated)
             {
                 frm.BeginInvoke(new MethodInvoker(frm.Close));

@@ -95,7 +95,7 @@ namespace NorriDex {
 	/// </summary>
         public override bool isOpen {
             get {
-                return this.comPort.IsOpen;
+                return this.comPort != null && this.comPort.IsOpen;
             }
 		}
 	#endregion
@@ -519,7 +519,7 @@ namespace NorriDex {
 	    RcvErrResp = false;
 
 	    if (unitAddr == 0) {
-		if(!sendWD("D", 0xFF, regAddr, numRegs, regValues)) {
+		if(!sendWD("D", 0, regAddr, numRegs, regValues)) {
 		    return false;
 		}
 

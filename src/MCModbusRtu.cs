@@ -364,7 +364,7 @@ namespace NorriDex {
 
 	public override bool isOpen {
 		get {
-		    return this.comPort.IsOpen;
+		    return this.comPort != null && this.comPort.IsOpen;
 		}
 	}
 

@@ -50,7 +50,7 @@ namespace NorriDex {
 	/// </summary>
         public override bool isOpen {
             get {
-                return m_RemoteServer.Connected;
+                return m_RemoteServer != null && m_RemoteServer.Connected;
             }
 		}
 	#endregion
@@ -179,6 +179,10 @@ namespace NorriDex {
 
 		do {
 		    n = m_ServerStream.Read(temp, 0, temp.GetLength(0));
+		    if (n <= 0) {
+			/* 接続が閉じられた */
+			break;
+		    }
 		    if (0 < (n + nRcvBytes - temp.GetLength(0))) {
 			n = temp.GetLength(0) - nRcvBytes;
 		    }

@@ -22,7 +22,7 @@ namespace NorriDex {
 		public string regValue {
 			get{return this.DT_Value.ToString("0");}
 			set{
-				this.DT_Value = int.Parse(value);
+				this.DT_Value = long.Parse(value);
 			}
 		}
 		public string regAddr {

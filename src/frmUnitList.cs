@@ -142,6 +142,10 @@ namespace NorriDex
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                AppResource.ErrorMsgBox("STR_TRANMIT_FAILED", e.Error.Message);
+            }
             progressBar1.Value = 100;
             btnClose.Enabled = true;
             btnClose.Focus();

@@ -1,7 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using KW9MDevice;
 using NorriDex;
 using Xunit;
@@ -87,6 +90,32 @@ namespace NorriDex.Tests
             }
         }
 
+        [Fact]
+        public void RtuOnEth_PeerClosesWhileAwaitingReply_ReadFails()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Task.Run(() => { using (TcpClient c = listener.AcceptTcpClient()) { c.GetStream().Read(new byte[256], 0, 256); } });   // 要求を読んで切断
+            NetworkSettings net = new NetworkSettings();
+            net.Tcp.IP_Address = "127.0.0.1";
+            net.Tcp.Protocol = TcpSettings.ModbusProtocol.MODBUS_RTU;
+            net.Tcp.RemotePort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            net.Timeout = 1000;
+            net.Retry = 0;
+            using (MCComm comm = MCComm.createComm(net))
+            {
+                Assert.False(comm.isOpen);
+                Assert.True(comm.Open());
+                short value = 0;
+                Task<bool> read = Task.Run(() => comm.RecvParamInt16(1, 51, ref value));
+                Assert.True(read.Wait(5000));
+                Assert.False(read.Result);
+                comm.Close();
+                Assert.False(comm.isOpen);
+            }
+            listener.Stop();
+        }
+
         class Rtu : MCModbusRtu
         {
             public byte[] Packet(byte unit, byte fc, int addr, int num, short[] values) { return createPacket(unit, fc, addr, num, values); }
@@ -121,6 +150,7 @@ namespace NorriDex.Tests
             public byte[] Packet(byte unit, string cmd, string data) { return createPacket(unit, cmd, data); }
             public int Disasm(string packet, string cmd, ref string data) { return disasmPacket(Encoding.ASCII.GetBytes(packet), 1, cmd, ref data); }
             public short[] Regs(string data) { return disasmRegs(data); }
+            public string LastFunction { get { return lastFunction; } }
         }
 
         [Fact]
@@ -130,6 +160,9 @@ namespace NorriDex.Tests
             Assert.Equal("%01#RCSX00001D\r", Encoding.ASCII.GetString(mew.Packet(1, "RCS", "X0000")));
             Assert.StartsWith("%FF#WD", Encoding.ASCII.GetString(mew.Packet(0, "WD", "")));
             Assert.Null(mew.Packet(100, "RD", ""));
+            Assert.False(mew.isOpen);
+            Assert.False(mew.SendParams(0, 51, 1, new short[1]));   // 放送: パケットは作られ、閉じたポートには送らない
+            Assert.Equal("WD", mew.LastFunction);
 
             string data = null;
             Assert.Equal(0, mew.Disasm("%01$RD6300FFFF" + BccOf("%01$RD6300FFFF") + "\r", "RD", ref data));
@@ -139,6 +172,7 @@ namespace NorriDex.Tests
             Assert.True(mew.RcvErrResp);
             Assert.Equal(0x61, mew.ErrorCode);
             Assert.Equal(-4, mew.Disasm("%01$RD6300FFFF00\r", "RD", ref data));   // BCC不一致
+            mew.Dispose();
         }
 
         static string BccOf(string s)

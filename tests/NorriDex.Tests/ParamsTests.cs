@@ -197,8 +197,9 @@ namespace NorriDex.Tests
         [Fact]
         public void DependOn_AndOfOrs()
         {
-            KWManualParam[] regs = { new KWManualParam(), new KWManualParam() };
+            KWManualParam[] regs = { new KWManualParam(), new KWManualParam(), new KWManualParam() };
             SetItem(regs[0], 0x10, KWManualParam.DataType.UINT16, 1);
+            SetItem(regs[2], 0x12, KWManualParam.DataType.UINT32, 4000000000);
             regs[1].DT_Addr = 0x11;   // 無効の項目は見ない
             regs[1].DT_Value = 5;
 
@@ -206,6 +207,7 @@ namespace NorriDex.Tests
             Assert.False(Or(OR.Comparison.NE, "0010", "1").Judgement(regs));
             Assert.False(Or(OR.Comparison.EQ, "0011", "5").Judgement(regs));
             Assert.True(Or(OR.Comparison.ALWAYS_TRUE, "0000", "0").Judgement(regs));
+            Assert.True(Or(OR.Comparison.EQ, "0012", "4000000000").Judgement(regs));   // 32ビット符号なしの値
 
             AndConditions cond = new AndConditions();
             Assert.True(cond.Judgement(regs));
