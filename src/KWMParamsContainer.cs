@@ -124,101 +124,99 @@ namespace NorriDex
                     this.KWM = new KW9MParams();
                 }
             }
-            ((KW9MParams)this.KWM).ResizeManParam();
+            this.KW9M.ResizeManParam();
             return stat;
         }
 
         public KWMParamsContainer Duplicate()
         {
             KWMParamsContainer ret = new KWMParamsContainer();
-            KW9MParams kw9m = (KW9MParams)ret.KWM;
 
-            ((KW9MParams)this.KWM).CopyTo(kw9m);
+            this.KW9M.CopyTo(ret.KW9M);
 
             return ret;
         }
         public bool isEqual(KWMParamsContainer dest)
         {
-            if (((KW9MParams)dest.KWM).UnitType != ((KW9MParams)this.KWM).UnitType)
-            {
-                return false;
-            }
-            KWMParams wDest = dest.KWM;
-
-            if (((KW9MParams)wDest).ResponseTime != ((KW9MParams)KWM).ResponseTime)
+            if (dest.KW9M.UnitType != this.KW9M.UnitType)
             {
                 return false;
             }
 
-            if (((KW9MParams)wDest).PhaseWire != ((KW9MParams)KWM).PhaseWire)
+            if (dest.KW9M.ResponseTime != this.KW9M.ResponseTime)
             {
                 return false;
             }
 
-            if (((KW9MParams)wDest).CT_Type != ((KW9MParams)KWM).CT_Type)
+            if (dest.KW9M.PhaseWire != this.KW9M.PhaseWire)
             {
                 return false;
             }
 
-            if (((KW9MParams)wDest).PrimarySideCurrent != ((KW9MParams)KWM).PrimarySideCurrent)
-            {
-                return false;
-            }
-            if (((KW9MParams)wDest).VT_Ratio != ((KW9MParams)KWM).VT_Ratio)
-            {
-                return false;
-            }
-            if (((KW9MParams)wDest).TempCorrection != ((KW9MParams)KWM).TempCorrection)
-            {
-                return false;
-            }
-            if (((KW9MParams)wDest).AutoOff != ((KW9MParams)KWM).AutoOff)
-            {
-                return false;
-            }
-            if (((KW9MParams)wDest).ConvesionRatio_MinusP != ((KW9MParams)KWM).ConvesionRatio_MinusP)
-            {
-                return false;
-            }
-            if (((KW9MParams)wDest).ConvesionRatio_PlusP != ((KW9MParams)KWM).ConvesionRatio_PlusP)
+            if (dest.KW9M.CT_Type != this.KW9M.CT_Type)
             {
                 return false;
             }
 
-            if (((KW9MParams)wDest).AutoDisplayStart != ((KW9MParams)KWM).AutoDisplayStart)
+            if (dest.KW9M.PrimarySideCurrent != this.KW9M.PrimarySideCurrent)
+            {
+                return false;
+            }
+            if (dest.KW9M.VT_Ratio != this.KW9M.VT_Ratio)
+            {
+                return false;
+            }
+            if (dest.KW9M.TempCorrection != this.KW9M.TempCorrection)
+            {
+                return false;
+            }
+            if (dest.KW9M.AutoOff != this.KW9M.AutoOff)
+            {
+                return false;
+            }
+            if (dest.KW9M.ConvesionRatio_MinusP != this.KW9M.ConvesionRatio_MinusP)
+            {
+                return false;
+            }
+            if (dest.KW9M.ConvesionRatio_PlusP != this.KW9M.ConvesionRatio_PlusP)
             {
                 return false;
             }
 
-            if (((KW9MParams)wDest).DisplayCycle != ((KW9MParams)KWM).DisplayCycle)
+            if (dest.KW9M.AutoDisplayStart != this.KW9M.AutoDisplayStart)
             {
                 return false;
             }
 
-            if (((KW9MParams)wDest).Luminance != ((KW9MParams)KWM).Luminance)
+            if (dest.KW9M.DisplayCycle != this.KW9M.DisplayCycle)
+            {
+                return false;
+            }
+
+            if (dest.KW9M.Luminance != this.KW9M.Luminance)
             {
                 return false;
             }
 
             int i;
-            for (i = 0; i < ((KW9MParams)KWM).ConvesionRatio_MinusT.Length; i++)
+            for (i = 0; i < this.KW9M.ConvesionRatio_MinusT.Length; i++)
             {
-                if (((KW9MParams)wDest).ConvesionRatio_MinusT[i] != ((KW9MParams)KWM).ConvesionRatio_MinusT[i])
+                if (dest.KW9M.ConvesionRatio_MinusT[i] != this.KW9M.ConvesionRatio_MinusT[i])
                 {
                     return false;
                 }
             }
 
-            for (i = 0; i < ((KW9MParams)KWM).ConvesionRatio_PlusT.Length; i++)
+            for (i = 0; i < this.KW9M.ConvesionRatio_PlusT.Length; i++)
             {
-                if (((KW9MParams)wDest).ConvesionRatio_PlusT[i] != ((KW9MParams)KWM).ConvesionRatio_PlusT[i])
+                if (dest.KW9M.ConvesionRatio_PlusT[i] != this.KW9M.ConvesionRatio_PlusT[i])
                 {
                     return false;
                 }
             }
 
-            if (((KW9MParams)wDest).demnd_Type == ((KW9MParams)KWM).demnd_Type
-                && ((KW9MParams)wDest).demand_Interval1 == this.KW9M.demand_Interval1
+            if (dest.KW9M.demnd_Type == this.KW9M.demnd_Type
+                && dest.KW9M.demand_Interval1 == this.KW9M.demand_Interval1
                 && dest.KW9M.demand_Interval2 == this.KW9M.demand_Interval2
                 && dest.KW9M.demand_IntervalCur == this.KW9M.demand_IntervalCur
                 && dest.KW9M.demand_30Method == this.KW9M.demand_30Method
@@ -244,12 +242,9 @@ namespace NorriDex
         /// </summary>
         public bool isEqualManual(KWMParamsContainer dest)
         {
-            int i;
-            for (i = 0; i < 100; i++)
+            for (int i = 0; i < KWMParams.NumOfManItems; i++)
             {
-                KWMParams wDest = dest.KWM;
-
-                if (!((KW9MParams)this.KWM).ManParams[i].isEqual(((KW9MParams)wDest).ManParams[i]))
+                if (!this.KW9M.ManParams[i].isEqual(dest.KW9M.ManParams[i]))
                 {
                     return false;
                 }
@@ -349,11 +344,9 @@ namespace NorriDex
                 this.KW9M.Luminance = (ushort)values2[14];
 
                 {
-                    KWMParams kwm = this.KWM;
-
-                    if (kwm.KW_type == KWMParams.KW_Types.KW9M_ADVANCED)
+                    if (this.KWM.KW_type == KWMParams.KW_Types.KW9M_ADVANCED)
                     {
-                        ((KW9MParams)kwm).ConvesionRatio_MinusT[0] = (ushort)values2[0];
+                        this.KW9M.ConvesionRatio_MinusT[0] = (ushort)values2[0];
                         this.KW9M.ConvesionRatio_MinusT[1] = (ushort)values2[1];
                         this.KW9M.ConvesionRatio_MinusT[2] = (ushort)values2[2];
                         this.KW9M.ConvesionRatio_MinusT[3] = (ushort)values2[3];
@@ -458,9 +451,9 @@ namespace NorriDex
             //
             //  dlProgressのカウントのため、事前に読込対象のレジスタ数を測定する。
             //
-            for (i = 0; i < ((KW9MParams)this.KWM).ManParams.GetLength(0); i++)
+            for (i = 0; i < this.KW9M.ManParams.GetLength(0); i++)
             {
-                if (((KW9MParams)this.KWM).ManParams[i].DT_valid)
+                if (this.KW9M.ManParams[i].DT_valid)
                 {
                     count++;
                 }
@@ -468,20 +461,20 @@ namespace NorriDex
             int ttl = count + 1;
 
             count = 0;
-            for (i = 0; i < ((KW9MParams)this.KWM).ManParams.GetLength(0); i++)
+            for (i = 0; i < this.KW9M.ManParams.GetLength(0); i++)
             {
                 if (dlProgress != null)
                 {
                     dlProgress(count + 1, ttl);
                 }
 
-                if (((KW9MParams)this.KWM).ManParams[i].DT_valid)
+                if (this.KW9M.ManParams[i].DT_valid)
                 {
                     count++;
-                    int addr = ((KW9MParams)this.KWM).ManParams[i].DT_Addr;
+                    int addr = this.KW9M.ManParams[i].DT_Addr;
 
                     int len;
-                    switch (((KW9MParams)this.KWM).ManParams[i].DT_Type)
+                    switch (this.KW9M.ManParams[i].DT_Type)
                     {
                         case KWManualParam.DataType.UINT32:
                         case KWManualParam.DataType.INT32:
@@ -496,14 +489,14 @@ namespace NorriDex
 
                     if (modbus.RecvParams(unitId, addr, len, values))
                     {
-                        switch (((KW9MParams)this.KWM).ManParams[i].DT_Type)
+                        switch (this.KW9M.ManParams[i].DT_Type)
                         {
-                            case KWManualParam.DataType.INT16: ((KW9MParams)this.KWM).ManParams[i].DT_Value = values[0]; break;
-                            case KWManualParam.DataType.UINT16: ((KW9MParams)this.KWM).ManParams[i].DT_Value = (ushort)values[0]; break;
-                            case KWManualParam.DataType.INT32: ((KW9MParams)this.KWM).ManParams[i].DT_Value = ((long)values[1] * 0x10000 + (ushort)values[0]); break;
-                            case KWManualParam.DataType.UINT32: ((KW9MParams)this.KWM).ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
-                            case KWManualParam.DataType.HEX4: ((KW9MParams)this.KWM).ManParams[i].DT_Value = (ushort)values[0]; break;
-                            case KWManualParam.DataType.HEX8: ((KW9MParams)this.KWM).ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
+                            case KWManualParam.DataType.INT16: this.KW9M.ManParams[i].DT_Value = values[0]; break;
+                            case KWManualParam.DataType.UINT16: this.KW9M.ManParams[i].DT_Value = (ushort)values[0]; break;
+                            case KWManualParam.DataType.INT32: this.KW9M.ManParams[i].DT_Value = ((long)values[1] * 0x10000 + (ushort)values[0]); break;
+                            case KWManualParam.DataType.UINT32: this.KW9M.ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
+                            case KWManualParam.DataType.HEX4: this.KW9M.ManParams[i].DT_Value = (ushort)values[0]; break;
+                            case KWManualParam.DataType.HEX8: this.KW9M.ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
                         }
                     }
                     else
@@ -527,9 +520,9 @@ namespace NorriDex
             int count = 0;
             int i;
 
-            for (i = 0; i < ((KW9MParams)this.KWM).ManParams.GetLength(0); i++)
+            for (i = 0; i < this.KW9M.ManParams.GetLength(0); i++)
             {
-                if (((KW9MParams)this.KWM).ManParams[i].DT_valid)
+                if (this.KW9M.ManParams[i].DT_valid)
                 {
                     count++;
                 }
@@ -540,78 +533,70 @@ namespace NorriDex
             {
                 Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
             }
-            i = 0;
-            if (0 < ((KW9MParams)this.KWM).ManParams.GetLength(0))
+            int cur = 2;
+            for (i = 0; i < this.KW9M.ManParams.GetLength(0); i++)
             {
-                for (int cur = 2; i < ((KW9MParams)this.KWM).ManParams.GetLength(0); i = i + 1)
+                if (dlProgress != null)
                 {
+                    dlProgress(cur - 1, ttl);
+                }
+                if (this.KW9M.ManParams[i].DT_valid)
+                {
+                    int addr = this.KW9M.ManParams[i].DT_Addr;
+                    int len;
+
+                    switch (this.KW9M.ManParams[i].DT_Type)
+                    {
+                        case KWManualParam.DataType.UINT32:
+                        case KWManualParam.DataType.INT32:
+                        case KWManualParam.DataType.HEX8:
+                            len = 2;
+                            break;
+                        default:
+                            len = 1;
+                            break;
+                    }
+                    short[] values = new short[len];
+
+                    values[0] = (short)this.KW9M.ManParams[i].DT_Value;
+                    if (len > 1)
+                    {
+                        values[1] = (short)((uint)this.KW9M.ManParams[i].DT_Value >> 16);
+                    }
+
+                    if (!modbus.SendParams(unitId, addr, len, values))
+                    {
+                        Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                        return false;
+                    }
+
+                    //
+                    // Verify
+                    //
                     if (dlProgress != null)
                     {
-                        dlProgress(cur - 1, ttl);
+                        dlProgress(cur, ttl);
                     }
-                    KWMParams manparams = this.KWM;
+                    cur += 2;
 
-                    if (((KW9MParams)manparams).ManParams[i].DT_valid)
+                    if (unitId != 0x00)
                     {
-                        int addr = ((KW9MParams)manparams).ManParams[i].DT_Addr;
-                        int len;
-
-                        switch (((KW9MParams)manparams).ManParams[i].DT_Type)
+                        if (modbus.RecvParams(unitId, addr, len, values))
                         {
-                            case KWManualParam.DataType.UINT32:
-                            case KWManualParam.DataType.INT32:
-                            case KWManualParam.DataType.HEX8:
-                                len = 2;
-                                break;
-                            default:
-                                len = 1;
-                                break;
+                            switch (this.KW9M.ManParams[i].DT_Type)
+                            {
+                                case KWManualParam.DataType.INT16: this.KW9M.ManParams[i].DT_Value = values[0]; break;
+                                case KWManualParam.DataType.UINT16: this.KW9M.ManParams[i].DT_Value = (ushort)values[0]; break;
+                                case KWManualParam.DataType.INT32: this.KW9M.ManParams[i].DT_Value = ((long)values[1] * 0x10000 + (ushort)values[0]); break;
+                                case KWManualParam.DataType.UINT32: this.KW9M.ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
+                                case KWManualParam.DataType.HEX4: this.KW9M.ManParams[i].DT_Value = (ushort)values[0]; break;
+                                case KWManualParam.DataType.HEX8: this.KW9M.ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
+                            }
                         }
-                        short[] values = new short[len];
-                        KW9MParams kw9m;
-
-                        kw9m = (KW9MParams)manparams;
-                        values[0] = (short)((uint)kw9m.ManParams[i].DT_Value);
-                        if (len > 1)
-                        {
-                            kw9m = (KW9MParams)manparams;
-                            values[1] = (short)((uint)kw9m.ManParams[i].DT_Value >> 16);
-                        }
-
-                        if (!modbus.SendParams(unitId, addr, len, values))
+                        else
                         {
                             Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
                             return false;
-                        }
-
-                        //
-                        // Verify
-                        //
-                        if (dlProgress != null)
-                        {
-                            dlProgress(cur, ttl);
-                        }
-                        cur += 2;
-
-                        if (unitId != 0x00)
-                        {
-                            if (modbus.RecvParams(unitId, addr, len, values))
-                            {
-                                switch (((KW9MParams)this.KWM).ManParams[i].DT_Type)
-                                {
-                                    case KWManualParam.DataType.INT16: ((KW9MParams)this.KWM).ManParams[i].DT_Value = values[0]; break;
-                                    case KWManualParam.DataType.UINT16: ((KW9MParams)this.KWM).ManParams[i].DT_Value = (ushort)values[0]; break;
-                                    case KWManualParam.DataType.INT32: ((KW9MParams)this.KWM).ManParams[i].DT_Value = ((long)values[1] * 0x10000 + (ushort)values[0]); break;
-                                    case KWManualParam.DataType.UINT32: ((KW9MParams)this.KWM).ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
-                                    case KWManualParam.DataType.HEX4: ((KW9MParams)this.KWM).ManParams[i].DT_Value = (ushort)values[0]; break;
-                                    case KWManualParam.DataType.HEX8: ((KW9MParams)this.KWM).ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
-                                }
-                            }
-                            else
-                            {
-                                Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
-                                return false;
-                            }
                         }
                     }
                 }
@@ -635,7 +620,6 @@ namespace NorriDex
         /// </summary>
         public bool RecvAllParams(byte unitId, MCComm modbus, AppStatus Status, dgReportProgress dlProgress)
         {
-            bool TRUE = true;
             int i;
             int count;
             short[] values;
@@ -647,11 +631,11 @@ namespace NorriDex
                     return false;
                 }
 
-                for (i = 0; i < ((KW9MParams)this.KW9M).ManParams.GetLength(0); i++)
+                for (i = 0; i < this.KW9M.ManParams.GetLength(0); i++)
                 {
-                    ((KW9MParams)this.KW9M).ManParams[i].DT_valid = false;
-                    ((KW9MParams)this.KW9M).ManParams[i].DT_Addr = 0;
-                    ((KW9MParams)this.KW9M).ManParams[i].DT_Value = 0;
+                    this.KW9M.ManParams[i].DT_valid = false;
+                    this.KW9M.ManParams[i].DT_Addr = 0;
+                    this.KW9M.ManParams[i].DT_Value = 0;
                 }
 
                 if (!this.KWM.RecvUnitType(unitId, modbus, Status))
@@ -661,22 +645,22 @@ namespace NorriDex
 
 
                 int fullStep = this.WellKnown.Elements.GetLength(0) + 1;
-                for (i = 0, count = 0; count < this.WellKnown.Elements.GetLength(0) && i < ((KW9MParams)this.KW9M).ManParams.GetLength(0); count++)
+                for (i = 0, count = 0; count < this.WellKnown.Elements.GetLength(0) && i < this.KW9M.ManParams.GetLength(0); count++)
                 {
                     if (dlProgress != null)
                     {
                         dlProgress(count + 2, fullStep);
                     }
 
-                    if ( (this.WellKnown.Elements[count].isValidUnit(this.KWM.KW_type) == TRUE)
-                        && this.WellKnown.Elements[count].DependOn.Judgement(((KW9MParams)this.KW9M).ManParams) == TRUE)
+                    if (this.WellKnown.Elements[count].isValidUnit(this.KWM.KW_type)
+                        && this.WellKnown.Elements[count].DependOn.Judgement(this.KW9M.ManParams))
                     {
-                        ((KW9MParams)this.KW9M).ManParams[i].DT_Addr = this.WellKnown.Elements[count].DT_Addr;
-                        ((KW9MParams)this.KW9M).ManParams[i].DT_Type = this.WellKnown.Elements[count].DT_Type;
-                        int addr = ((KW9MParams)this.KW9M).ManParams[i].DT_Addr;
+                        this.KW9M.ManParams[i].DT_Addr = this.WellKnown.Elements[count].DT_Addr;
+                        this.KW9M.ManParams[i].DT_Type = this.WellKnown.Elements[count].DT_Type;
+                        int addr = this.KW9M.ManParams[i].DT_Addr;
                         int len;
 
-                        switch (((KW9MParams)this.KW9M).ManParams[i].DT_Type)
+                        switch (this.KW9M.ManParams[i].DT_Type)
                         {
                             case KWManualParam.DataType.UINT32:
                             case KWManualParam.DataType.INT32:
@@ -694,18 +678,18 @@ namespace NorriDex
                             Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
                             return false;
                         }
-                        switch (((KW9MParams)this.KW9M).ManParams[i].DT_Type)
+                        switch (this.KW9M.ManParams[i].DT_Type)
                         {
-                            case KWManualParam.DataType.INT16: ((KW9MParams)this.KW9M).ManParams[i].DT_Value = values[0]; break;
-                            case KWManualParam.DataType.UINT16: ((KW9MParams)this.KW9M).ManParams[i].DT_Value = (ushort)values[0]; break;
-                            case KWManualParam.DataType.INT32: ((KW9MParams)this.KW9M).ManParams[i].DT_Value = ((long)values[1] * 0x10000 + (ushort)values[0]); break;
-                            case KWManualParam.DataType.UINT32: ((KW9MParams)this.KW9M).ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
-                            case KWManualParam.DataType.HEX4: ((KW9MParams)this.KW9M).ManParams[i].DT_Value = (ushort)values[0]; break;
-                            case KWManualParam.DataType.HEX8: ((KW9MParams)this.KW9M).ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
+                            case KWManualParam.DataType.INT16: this.KW9M.ManParams[i].DT_Value = values[0]; break;
+                            case KWManualParam.DataType.UINT16: this.KW9M.ManParams[i].DT_Value = (ushort)values[0]; break;
+                            case KWManualParam.DataType.INT32: this.KW9M.ManParams[i].DT_Value = ((long)values[1] * 0x10000 + (ushort)values[0]); break;
+                            case KWManualParam.DataType.UINT32: this.KW9M.ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
+                            case KWManualParam.DataType.HEX4: this.KW9M.ManParams[i].DT_Value = (ushort)values[0]; break;
+                            case KWManualParam.DataType.HEX8: this.KW9M.ManParams[i].DT_Value = ((uint)values[1] * 0x10000 + (ushort)values[0]); break;
                         }
 
-                        ((KW9MParams)this.KW9M).ManParams[i].DT_valid = TRUE;
-                        ((KW9MParams)this.KW9M).ManParams[i].DT_name = this.WellKnown.Elements[count].Name.ToString();
+                        this.KW9M.ManParams[i].DT_valid = true;
+                        this.KW9M.ManParams[i].DT_name = this.WellKnown.Elements[count].Name.ToString();
 
                         i++;
                     }
@@ -715,7 +699,7 @@ namespace NorriDex
                 {
                     dlProgress(fullStep, fullStep);
                 }
-                return TRUE;
+                return true;
             }
             catch (Exception excp)
             {

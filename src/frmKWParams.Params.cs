@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.IO.Ports;
 
 
-// KWMonitorParametersForm.cs:
+// frmKWParams.Params.cs:
 //		機能：ハンドヘルドパラメータ設定メインウィンドウ
 //		作成日：2009/11/16
 //		最終更新日：2010/5/11
