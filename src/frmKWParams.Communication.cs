@@ -33,20 +33,20 @@ namespace NorriDex
             int incLocate;
 
             incTop = this.chkDTNo2.Top - this.chkDTNo1.Top;
-            this.lbBottomAnchor.Top = this.panelDesignate.Height + incTop * (100 - 1) - (this.lbBottomAnchor.Top - this.chkDTNo1.Top) - this.lbBottomAnchor.Height;
+            this.lbBottomAnchor.Top = this.panelDesignate.Height + incTop * (KWMParams.NumOfManItems - 1) - (this.lbBottomAnchor.Top - this.chkDTNo1.Top) - this.lbBottomAnchor.Height;
             lbBottomAnchor.Text = "";
 
-            chkDTNo = new CheckBox[100];
-            comboDTWelknown = new ComboBox[100];
-            numDTaddr = new HexUpDown[100];
-            cbDTtype = new ComboBox[100];
-            numDTvalue = new HexUpDown[100];
-            btnDTHelp = new Button[100];
+            chkDTNo = new CheckBox[KWMParams.NumOfManItems];
+            comboDTWelknown = new ComboBox[KWMParams.NumOfManItems];
+            numDTaddr = new HexUpDown[KWMParams.NumOfManItems];
+            cbDTtype = new ComboBox[KWMParams.NumOfManItems];
+            numDTvalue = new HexUpDown[KWMParams.NumOfManItems];
+            btnDTHelp = new Button[KWMParams.NumOfManItems];
             
             t = 0;
             incLocate = 0;
 
-            for(int i = 2; i < 100 * 10 + 2; i += 10)
+            for(int i = 2; i < KWMParams.NumOfManItems * 10 + 2; i += 10)
             {
                 string sn;
                 sn = string.Format("{0:000}", t + 1);
@@ -61,7 +61,7 @@ namespace NorriDex
 
                 this.chkDTNo[t-1].Text = string.Format("{0:0}", t) + ".";
                 this.chkDTNo[t-1].Top = this.chkDTNo[t-1].Top + incLocate;
-                this.chkDTNo[t-1].TabIndex = (int)(i) - 2;
+                this.chkDTNo[t-1].TabIndex = i - 2;
                 this.chkDTNo[t-1].CheckedChanged += new System.EventHandler(this.chkDTNo_CheckedChanged);
 
                 this.comboDTWelknown[t-1] = new System.Windows.Forms.ComboBox();
@@ -70,7 +70,7 @@ namespace NorriDex
                 resources.ApplyResources(this.comboDTWelknown[t-1], "comboDTWelknown1");
                 this.comboDTWelknown[t-1].Name = "comboDTWelknown" + sn;
                 this.comboDTWelknown[t-1].Top = this.comboDTWelknown[t-1].Top + incLocate;
-                this.comboDTWelknown[t-1].TabIndex = (int)(i) - 1;
+                this.comboDTWelknown[t-1].TabIndex = i - 1;
                 this.comboDTWelknown[t-1].SelectedIndexChanged += new System.EventHandler(this.comboDTWelknown_SelectedIndexChanged);
                 this.comboDTWelknown[t-1].TextChanged += new System.EventHandler(this.comboDTWelknown_TextChanged);
                 this.comboDTWelknown[t-1].Enter += new System.EventHandler(this.comboManItem_Enter);
@@ -93,7 +93,7 @@ namespace NorriDex
                 -2147483648});
                 this.numDTaddr[t-1].Name = "numDTaddr" + sn;
                 this.numDTaddr[t-1].Top = this.numDTaddr[t-1].Top + incLocate;
-                this.numDTaddr[t-1].TabIndex = (int)(i);
+                this.numDTaddr[t-1].TabIndex = i;
                 this.numDTaddr[t-1].ValueChanged += new System.EventHandler(this.numManItem_ValueChanged);
                 this.numDTaddr[t-1].Enter += new System.EventHandler(this.numManItem_Enter);
                 this.numDTaddr[t-1].Leave += new System.EventHandler(this.numManItem_Leave);
@@ -113,7 +113,7 @@ namespace NorriDex
                 resources.ApplyResources(this.cbDTtype[t-1], "cbDTtype1");
                 this.cbDTtype[t-1].Name = "cbDTtype" + sn;
                 this.cbDTtype[t-1].Top = this.cbDTtype[t-1].Top + incLocate;
-                this.cbDTtype[t-1].TabIndex = (int)(i + 1);
+                this.cbDTtype[t-1].TabIndex = i + 1;
                 cbDTtype[t-1].SelectedValueChanged += new System.EventHandler(this.cbDTtype_SelectedValueChanged);
                 cbDTtype[t-1].Enter += new System.EventHandler(this.comboManItem_Enter);
 
@@ -134,7 +134,7 @@ namespace NorriDex
                 -2147483648});
                 this.numDTvalue[t-1].Name = "numDTvalue" + sn;
                 this.numDTvalue[t-1].Top = this.numDTvalue[t-1].Top + incLocate;
-                this.numDTvalue[t-1].TabIndex = (int)(i + 2);
+                this.numDTvalue[t-1].TabIndex = i + 2;
                 this.numDTvalue[t-1].ValueChanged += new System.EventHandler(this.numManItem_ValueChanged);
                 this.numDTvalue[t-1].Enter += new System.EventHandler(this.numManItem_Enter);
                 this.numDTvalue[t-1].Leave += new System.EventHandler(this.numManItem_Leave);
@@ -150,7 +150,7 @@ namespace NorriDex
                 this.btnDTHelp[t-1].FlatAppearance.BorderSize = 0;
                 this.btnDTHelp[t-1].Click += new System.EventHandler(this.btnDTHelp_Click);
                 this.btnDTHelp[t-1].Top = this.btnDTHelp[t-1].Top + incLocate;
-                this.btnDTHelp[t-1].TabIndex = (int)(i + 3);
+                this.btnDTHelp[t-1].TabIndex = i + 3;
 
                 incLocate += incTop;
             }
@@ -205,20 +205,13 @@ namespace NorriDex
             this.curVtRatio = this.numVtRatio.Value;
             this.curTempCorrection = this.numTempCorrection.Value;
             this.curAutoOff = this.numAutoOff.Value;
-            {
-                NumericUpDown[] dt;
-
-                dt = this.numConversionRateMinusT;
-                this.curConversionRateMinus = new decimal[dt.Length];
-                for (int i = 0; i < dt.Length; i++) {
-                    this.curConversionRateMinus[i] = this.numConversionRateMinusT[i].Value;
-                }
-
-                dt = this.numConversionRatePlusT;
-                this.curConversionRatePlus = new decimal[dt.Length];
-                for (int i = 0; i < dt.Length; i++) {
-                    this.curConversionRatePlus[i] = this.numConversionRatePlusT[i].Value;
-                }
+            this.curConversionRateMinus = new decimal[this.numConversionRateMinusT.Length];
+            for (int i = 0; i < this.numConversionRateMinusT.Length; i++) {
+                this.curConversionRateMinus[i] = this.numConversionRateMinusT[i].Value;
+            }
+            this.curConversionRatePlus = new decimal[this.numConversionRatePlusT.Length];
+            for (int i = 0; i < this.numConversionRatePlusT.Length; i++) {
+                this.curConversionRatePlus[i] = this.numConversionRatePlusT[i].Value;
             }
             this.curAutoDispStart = this.numAutoDispStart.Value;
             this.curDisplayCycle = this.numDisplayCycle.Value;
@@ -362,16 +355,13 @@ namespace NorriDex
             }
             else
             {
-                KWMParamsContainer mp;
-                
-                mp = monParams;
-                if (mp.Modified)
+                if (this.monParams.Modified)
                 {
-                    this.Text = AppConfig.strProductTitle + " - " + mp.FileName + " *";
+                    this.Text = AppConfig.strProductTitle + " - " + this.monParams.FileName + " *";
                 }
                 else
                 {
-                    this.Text = AppConfig.strProductTitle + " - " + mp.FileName;
+                    this.Text = AppConfig.strProductTitle + " - " + this.monParams.FileName;
                 }
             }
         }
@@ -422,9 +412,7 @@ namespace NorriDex
                     enableControls(false);
                     this.bgParams.modbus = MCComm.createComm(appSettings.Network);
 
-                    int tUnitId;
-                    tUnitId = (int)(this.numStationApplyOne.Value);
-                    this.bgParams.unitId = tUnitId;
+                    this.bgParams.unitId = (int)this.numStationApplyOne.Value;
 
                     this.bgParams.unitParams = new KWMParamsContainer();
                     if (bClock == true)
@@ -532,8 +520,7 @@ namespace NorriDex
                 case BackGroundMode.APPLY_ONE:
                     {
                         //パラメータ設定
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-                        if (bgParams.unitParams.SendParams((byte)bgParams.unitId, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.SendParams((byte)bgParams.unitId, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -556,8 +543,7 @@ namespace NorriDex
                 case BackGroundMode.APPLY_ALL:
                     {
                         //パラメータ設定
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-                        if (bgParams.unitParams.SendParams(0, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.SendParams(0, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -573,8 +559,7 @@ namespace NorriDex
                 case BackGroundMode.READ_CLOCK_ONE:
                     {
                         //時刻パラメータ読み込み
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-                        if (bgParams.unitParams.RecvClock((byte)bgParams.unitId, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.RecvClock((byte)bgParams.unitId, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -589,8 +574,7 @@ namespace NorriDex
                 case BackGroundMode.APPLY_CLOCK_ONE:
                     {
                         //時刻パラメータ設定
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-                        if (bgParams.unitParams.SendClock((byte)bgParams.unitId, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.SendClock((byte)bgParams.unitId, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -612,8 +596,7 @@ namespace NorriDex
                 case BackGroundMode.APPLY_CLOCK_ALL:
                     {
                         //時刻パラメータ設定
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-                        if (bgParams.unitParams.SendClock(0, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.SendClock(0, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -629,9 +612,7 @@ namespace NorriDex
                 case BackGroundMode.READ_MAN_ONE:
                     {
                         //パラメータ読み込み
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-
-                        if (bgParams.unitParams.RecvManParams((byte)bgParams.unitId, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.RecvManParams((byte)bgParams.unitId, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -646,8 +627,7 @@ namespace NorriDex
                 case BackGroundMode.APPLY_MAN_ONE:
                     {
                         //パラメータ設定
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-                        if (bgParams.unitParams.SendManParams((byte)bgParams.unitId, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.SendManParams((byte)bgParams.unitId, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -669,8 +649,7 @@ namespace NorriDex
                 case BackGroundMode.APPLY_MAN_ALL:
                     {
                         //パラメータ設定
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-                        if (bgParams.unitParams.SendManParams(0, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.SendManParams(0, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -686,8 +665,7 @@ namespace NorriDex
                 case BackGroundMode.READ_ALL_ONE:
                     {
                         //全パラメータ読み込み
-                        KWMParamsContainer.dgReportProgress cb1 = new KWMParamsContainer.dgReportProgress(this.func_ReportProgress);
-                        if (bgParams.unitParams.RecvAllParams((byte)bgParams.unitId, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.RecvAllParams((byte)bgParams.unitId, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -705,9 +683,7 @@ namespace NorriDex
                 default:
                     {
                         //パラメータ読み込み
-                        KWMParamsContainer.dgReportProgress cb1 = func_ReportProgress;
-
-                        if (bgParams.unitParams.RecvParams((byte)bgParams.unitId, bgParams.modbus, appStatus, cb1))
+                        if (bgParams.unitParams.RecvParams((byte)bgParams.unitId, bgParams.modbus, appStatus, func_ReportProgress))
                         {
                             bgParams.strResult = AppResource.GetString("STR_COMMUNICATION_SUCCESS");
                             e.Result = true;
@@ -741,10 +717,7 @@ namespace NorriDex
             if (modbus.RcvErrResp)
             {
                 // エラーレスポンスアリ
-                int tErrCode = modbus.ErrorCode;
-                int tErrUnit = modbus.ErrorUnit;
-
-                string strMsg = AppResource.FormatString("STR_RCV_ERROR_RESP_DETAIL", tErrUnit.ToString("000"), modbus.ErrorFunction, "0x" + tErrCode.ToString("X2"));
+                string strMsg = AppResource.FormatString("STR_RCV_ERROR_RESP_DETAIL", modbus.ErrorUnit.ToString("000"), modbus.ErrorFunction, "0x" + modbus.ErrorCode.ToString("X2"));
 
                 AppResource.ErrorMsgBox("STR_RCV_ERROR_RESP", strMsg);
             }

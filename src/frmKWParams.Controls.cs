@@ -254,8 +254,8 @@ namespace NorriDex
         private decimal curDemandInt1;
         private decimal curDemandInt2;
         private decimal curDem30PlsRate;
-        private decimal[] curnumDTaddr = new decimal[100];
-        private decimal[] curnumDTvalue = new decimal[100];
+        private decimal[] curnumDTaddr = new decimal[KWMParams.NumOfManItems];
+        private decimal[] curnumDTvalue = new decimal[KWMParams.NumOfManItems];
 
         public frmKWParams(CAppSettings appSettings, AppStatus appStatus, string strInitFilePath)
         {
@@ -292,7 +292,7 @@ namespace NorriDex
             {
                 names[i] = WellKnownRegs.Elements[i].Name.ToString();
             }
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < KWMParams.NumOfManItems; i++)
             {
                 comboDTWelknown[i].Items.AddRange(names);
             }
@@ -672,7 +672,7 @@ namespace NorriDex
         {
             int n = Array.IndexOf(cbDTtype, sender);
 
-            numDTvalue[n].Hexadecimal = (cbDTtype[n].SelectedIndex >= 4);
+            numDTvalue[n].Hexadecimal = (cbDTtype[n].SelectedIndex >= (int)KWManualParam.DataType.HEX4);
             if (bManual_IgnoreChangeEvent != true)
             {
                 ParamsValueChanged();

@@ -74,14 +74,14 @@ namespace NorriDex
         private void comboManItem_Enter(object sender, EventArgs e)
         {
             int i;
-            for (i = 0; i < 100; i++)
+            for (i = 0; i < KWMParams.NumOfManItems; i++)
             {
                 if (sender == comboDTWelknown[i] || sender == cbDTtype[i])
                 {
                     break;
                 }
             }
-            if (i != 100)
+            if (i != KWMParams.NumOfManItems)
             {
                 setManItemBackColor(i, Color.Empty);
             }
@@ -89,14 +89,14 @@ namespace NorriDex
         private void numManItem_Enter(object sender, EventArgs e)
         {
             int i;
-            for (i = 0; i < 100; i++)
+            for (i = 0; i < KWMParams.NumOfManItems; i++)
             {
                 if (sender == numDTaddr[i] || sender == numDTvalue[i])
                 {
                     break;
                 }
             }
-            if (i != 100)
+            if (i != KWMParams.NumOfManItems)
             {
                 setManItemBackColor(i, Color.Empty);
             }
@@ -104,13 +104,12 @@ namespace NorriDex
         // LEAVEEvent時にコントロールが空の場合の対応
         private void numManItem_Leave(object sender, EventArgs e)
         {
-            const bool IS_BLANK = true;
             const int DEFAULT_VAL = 0;
 
             try
             {
                 NumericUpDown num = (NumericUpDown)sender;
-                if (isNumBlank(num) == IS_BLANK)
+                if (isNumBlank(num))
                 {
                     // 初期値に置き換え
                     num.Value = DEFAULT_VAL;
@@ -127,22 +126,21 @@ namespace NorriDex
         // Address, Valueコントロールでの値チェック
         private void numManItem_ValueChanged(object sender, EventArgs e)
         {
-            const bool IS_BLANK = true;
             const int VALUE_BLANK = 1;
             const int DEFAULT_STRING_AREA = 0;
             const int DEFAULT_VALUE_AREA = -1;
 
             if (bManual_IgnoreChangeEvent != true)
             {
-                for (int i = 0; i < 100; i++)
+                for (int i = 0; i < KWMParams.NumOfManItems; i++)
                 {
                     if (sender == numDTaddr[i])
                     {
-                        if (isNumBlank(numDTaddr[i]) == IS_BLANK && numDTaddr[i].Value == VALUE_BLANK)
+                        if (isNumBlank(numDTaddr[i]) && numDTaddr[i].Value == VALUE_BLANK)
                         {
                             // 1 -> 0
                             numDTaddr[i].Value = DEFAULT_STRING_AREA;
-                            ((NumericUpDown)numDTaddr[i]).Text = "0";
+                            numDTaddr[i].Text = "0";
                             return;
                         }
                         else
@@ -154,11 +152,11 @@ namespace NorriDex
                     else
                     if (sender == numDTvalue[i])
                     {
-                        if (isNumBlank(numDTvalue[i]) == IS_BLANK && (numDTvalue[i].Value == VALUE_BLANK || numDTvalue[i].Value == DEFAULT_VALUE_AREA))
+                        if (isNumBlank(numDTvalue[i]) && (numDTvalue[i].Value == VALUE_BLANK || numDTvalue[i].Value == DEFAULT_VALUE_AREA))
                         {
                             // 1 -> 0
                             numDTvalue[i].Value = DEFAULT_STRING_AREA;
-                            ((NumericUpDown)numDTvalue[i]).Text = "0";
+                            numDTvalue[i].Text = "0";
                             return;
                         }
                         else
@@ -286,7 +284,7 @@ namespace NorriDex
         {
             int i;
 
-            for (i = 0; i < 99; i++)
+            for (i = 0; i < KWMParams.NumOfManItems - 1; i++)
             {
                 int j = i + 1;
                 if (e.Y < comboDTWelknown[j].Top)

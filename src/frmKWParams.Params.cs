@@ -308,28 +308,24 @@ namespace NorriDex
 
 		private void saveMonParam(KWMParamsContainer argParams)
 		{
-			int kX100	= 100;
-			int kX10	= 10;
-			int kX1000	= 1000;
-
 			argParams.KW9M.PhaseWire = getCheckedPhaseWire();
 			argParams.KW9M.CT_Type = (ushort)getCheckedCtType();
 
 			argParams.KW9M.ResponseTime				= (ushort)(int)numResponseTime.Value;
 			argParams.KW9M.PrimarySideCurrent		= (ushort)(int)numPrimaryCur5A.Value;
-			argParams.KW9M.VT_Ratio					= (ushort)(int)(numVtRatio.Value * (decimal)kX100);
-			argParams.KW9M.TempCorrection			= (short)(int)(numTempCorrection.Value * (decimal)kX10);
+			argParams.KW9M.VT_Ratio					= (ushort)(int)(numVtRatio.Value * 100);
+			argParams.KW9M.TempCorrection			= (short)(int)(numTempCorrection.Value * 10);
 			argParams.KW9M.AutoOff					= (ushort)(int)numAutoOff.Value;
-			argParams.KW9M.ConvesionRatio_MinusP	= (ushort)(int)(numConversionRateMinus.Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_PlusP		= (ushort)(int)(numConversionRatePlus.Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_MinusT[0]	= (ushort)(int)(numConversionRateMinusT[1].Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_MinusT[1]	= (ushort)(int)(numConversionRateMinusT[2].Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_MinusT[2]	= (ushort)(int)(numConversionRateMinusT[3].Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_MinusT[3]	= (ushort)(int)(numConversionRateMinusT[4].Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_PlusT[0]	= (ushort)(int)(numConversionRatePlusT[1].Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_PlusT[1]	= (ushort)(int)(numConversionRatePlusT[2].Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_PlusT[2]	= (ushort)(int)(numConversionRatePlusT[3].Value * (decimal)kX100);
-			argParams.KW9M.ConvesionRatio_PlusT[3]	= (ushort)(int)(numConversionRatePlusT[4].Value * (decimal)kX100);
+			argParams.KW9M.ConvesionRatio_MinusP	= (ushort)(int)(numConversionRateMinus.Value * 100);
+			argParams.KW9M.ConvesionRatio_PlusP		= (ushort)(int)(numConversionRatePlus.Value * 100);
+			argParams.KW9M.ConvesionRatio_MinusT[0]	= (ushort)(int)(numConversionRateMinusT[1].Value * 100);
+			argParams.KW9M.ConvesionRatio_MinusT[1]	= (ushort)(int)(numConversionRateMinusT[2].Value * 100);
+			argParams.KW9M.ConvesionRatio_MinusT[2]	= (ushort)(int)(numConversionRateMinusT[3].Value * 100);
+			argParams.KW9M.ConvesionRatio_MinusT[3]	= (ushort)(int)(numConversionRateMinusT[4].Value * 100);
+			argParams.KW9M.ConvesionRatio_PlusT[0]	= (ushort)(int)(numConversionRatePlusT[1].Value * 100);
+			argParams.KW9M.ConvesionRatio_PlusT[1]	= (ushort)(int)(numConversionRatePlusT[2].Value * 100);
+			argParams.KW9M.ConvesionRatio_PlusT[2]	= (ushort)(int)(numConversionRatePlusT[3].Value * 100);
+			argParams.KW9M.ConvesionRatio_PlusT[3]	= (ushort)(int)(numConversionRatePlusT[4].Value * 100);
 			argParams.KW9M.AutoDisplayStart			= (ushort)(int)numAutoDispStart.Value;
 			argParams.KW9M.DisplayCycle				= (ushort)(int)numDisplayCycle.Value;
 			argParams.KW9M.Luminance				= (ushort)(int)numLuminance.Value;
@@ -341,7 +337,7 @@ namespace NorriDex
 			argParams.KW9M.demand_Interval1			= (ushort)(int)numDemandInt1.Value;
 			argParams.KW9M.demand_Interval2			= (ushort)(int)numDemandInt2.Value;
 			argParams.KW9M.demand_IntervalCur		= (ushort)(int)numCurDemandInt.Value;
-			argParams.KW9M.demand_30PlsRate			= (uint)(int)(numDem30PlsRate.Value * (decimal)kX1000);
+			argParams.KW9M.demand_30PlsRate			= (uint)(int)(numDem30PlsRate.Value * 1000);
 			argParams.KW9M.comSetting.BaudRate		= getSelectedComSpeed();
 			argParams.KW9M.comSetting.Parity		= getSelectedComFormat();
 			argParams.KW9M.comSetting.StopBits		= getSelectedComStopbit();
@@ -349,27 +345,25 @@ namespace NorriDex
 
 		private void saveManualParam(KWMParamsContainer argParams)
 		{
-			for (int item = 0; item < 100; item++)
+			for (int item = 0; item < KWMParams.NumOfManItems; item++)
 			{
 					argParams.KW9M.ManParams[item].DT_name = comboDTWelknown[item].Text;
 					argParams.KW9M.ManParams[item].setDtTypeIndex( cbDTtype[item].SelectedIndex);
 					if (numDTaddr[item].Text == "")
 					{
-						argParams.KW9M.ManParams[item].DT_Addr = -1;
+						argParams.KW9M.ManParams[item].DT_Addr = KWManualParam.DT_BlankAddr;
 					}
 					else
 					{
-						decimal ttValue = numDTaddr[item].Value;
-						argParams.KW9M.ManParams[item].DT_Addr = (int)ttValue;
+						argParams.KW9M.ManParams[item].DT_Addr = (int)numDTaddr[item].Value;
 					}
 					if (numDTvalue[item].Text == "")
 					{
-						argParams.KW9M.ManParams[item].DT_Value = 9999999999999999L;
+						argParams.KW9M.ManParams[item].DT_Value = KWManualParam.DT_BlankValue;
 					}
 					else
 					{
-						decimal	ttValue = numDTvalue[item].Value;
-						argParams.KW9M.ManParams[item].DT_Value = (long)ttValue;
+						argParams.KW9M.ManParams[item].DT_Value = (long)numDTvalue[item].Value;
 					}
 					argParams.KW9M.ManParams[item].DT_valid = chkDTNo[item].Checked;
 		
@@ -512,32 +506,29 @@ namespace NorriDex
 		private void loadMonParam(KWMParamsContainer argParams)
 		{
 			loadMonParam(argParams, KWMParams.KW_Types.UNKNOWN);
-			return;
 		}
 		
 		private void loadManualParam(KWMParamsContainer argParams)
 		{
 			bool mesgIndexShown = false;
 
-			int num_Zero = 0;		// ゼロ設定用
-
 			bManual_IgnoreChangeEvent = true;
 
-			for (int item = 0; item < 100; item++)
+			for (int item = 0; item < KWMParams.NumOfManItems; item++)
 			{
 				try
 				{
 					setManItemBackColor(item, Color.Empty);
 					comboDTWelknown[item].Text = argParams.KW9M.ManParams[item].DT_name;
 					cbDTtype[item].SelectedIndex = argParams.KW9M.ManParams[item].getDtTypeIndex();
-					if (argParams.KW9M.ManParams[item].DT_Addr == -1)
+					if (argParams.KW9M.ManParams[item].DT_Addr == KWManualParam.DT_BlankAddr)
 					{
-						numDTaddr[item].Value = (decimal)num_Zero;
+						numDTaddr[item].Value = 0;
 						numDTaddr[item].Text = "";
 					}
 					else if (numDTaddr[item].Maximum<=(decimal)argParams.KW9M.ManParams[item].DT_Addr)
 					{
-						numDTaddr[item].Value = (decimal)num_Zero;
+						numDTaddr[item].Value = 0;
 						numDTaddr[item].Text = "";					
 					}
 					else
@@ -549,9 +540,9 @@ namespace NorriDex
 						}
 					}
 			
-					if (argParams.KW9M.ManParams[item].DT_Value == 9999999999999999L)
+					if (argParams.KW9M.ManParams[item].DT_Value == KWManualParam.DT_BlankValue)
 					{
-						numDTvalue[item].Value = (decimal)num_Zero;
+						numDTvalue[item].Value = 0;
 						numDTvalue[item].Text = "";
 					}
 					else
@@ -632,9 +623,6 @@ namespace NorriDex
 		//---------------------------------------------------------------------
 		private bool isChangedMonParam()
 		{
-			int	kX100	= 100;
-			int	kX1000	= 1000;
-
 			// コンボボックスselectのチェック
 			if (monParams.KW9M.PhaseWire != getCheckedPhaseWire()) return true;
 			if (monParams.KW9M.CT_Type != getCheckedCtType()) return true;
@@ -650,14 +638,14 @@ namespace NorriDex
 			if (numAutoDispStart.Value != (decimal)monParams.KW9M.AutoDisplayStart) return true;
 			if (numDisplayCycle.Value != (decimal)monParams.KW9M.DisplayCycle) return true;
 			if (numLuminance.Value != (decimal)monParams.KW9M.Luminance) return true;
-			if (monParams.KW9M.ConvesionRatio_MinusT[0] != (int)(numConversionRateMinusT[1].Value * (decimal)kX100)) return true;
-			if (monParams.KW9M.ConvesionRatio_MinusT[1] != (int)(numConversionRateMinusT[2].Value * (decimal)kX100)) return true;
-			if (monParams.KW9M.ConvesionRatio_MinusT[2] != (int)(numConversionRateMinusT[3].Value * (decimal)kX100)) return true;
-			if (monParams.KW9M.ConvesionRatio_MinusT[3] != (int)(numConversionRateMinusT[4].Value * (decimal)kX100)) return true;
-			if (monParams.KW9M.ConvesionRatio_PlusT[0] != (int)(numConversionRatePlusT[1].Value * (decimal)kX100)) return true;
-			if (monParams.KW9M.ConvesionRatio_PlusT[1] != (int)(numConversionRatePlusT[2].Value * (decimal)kX100)) return true;
-			if (monParams.KW9M.ConvesionRatio_PlusT[2] != (int)(numConversionRatePlusT[3].Value * (decimal)kX100)) return true;
-			if (monParams.KW9M.ConvesionRatio_PlusT[3] != (int)(numConversionRatePlusT[4].Value * (decimal)kX100)) return true;
+			if (monParams.KW9M.ConvesionRatio_MinusT[0] != (int)(numConversionRateMinusT[1].Value * 100)) return true;
+			if (monParams.KW9M.ConvesionRatio_MinusT[1] != (int)(numConversionRateMinusT[2].Value * 100)) return true;
+			if (monParams.KW9M.ConvesionRatio_MinusT[2] != (int)(numConversionRateMinusT[3].Value * 100)) return true;
+			if (monParams.KW9M.ConvesionRatio_MinusT[3] != (int)(numConversionRateMinusT[4].Value * 100)) return true;
+			if (monParams.KW9M.ConvesionRatio_PlusT[0] != (int)(numConversionRatePlusT[1].Value * 100)) return true;
+			if (monParams.KW9M.ConvesionRatio_PlusT[1] != (int)(numConversionRatePlusT[2].Value * 100)) return true;
+			if (monParams.KW9M.ConvesionRatio_PlusT[2] != (int)(numConversionRatePlusT[3].Value * 100)) return true;
+			if (monParams.KW9M.ConvesionRatio_PlusT[3] != (int)(numConversionRatePlusT[4].Value * 100)) return true;
 			if (monParams.KW9M.demnd_Type != getSelectedDemandType()) return true;
 			if (monParams.KW9M.demand_30Method != getSelectedDem30Method()) return true;
 			if (monParams.KW9M.demand_30Input != getSelectedDem30Input()) return true;
@@ -666,7 +654,7 @@ namespace NorriDex
 			if (monParams.KW9M.demand_Interval1 != (int)numDemandInt1.Value) return true;
 			if (monParams.KW9M.demand_Interval2 != (int)numDemandInt2.Value) return true;
 			if (monParams.KW9M.demand_IntervalCur != (int)numCurDemandInt.Value) return true;
-			if ((int)monParams.KW9M.demand_30PlsRate != (int)(numDem30PlsRate.Value * (decimal)kX1000)) return true;
+			if ((int)monParams.KW9M.demand_30PlsRate != (int)(numDem30PlsRate.Value * 1000)) return true;
 			if (monParams.KW9M.comSetting.BaudRate != getSelectedComSpeed()) return true;
 			if (monParams.KW9M.comSetting.Parity != getSelectedComFormat()) return true;
 			if (monParams.KW9M.comSetting.StopBits != getSelectedComStopbit()) return true;
@@ -705,12 +693,10 @@ namespace NorriDex
 		//---------------------------------------------------------------------
 		void openParamFile()
 		{
-			bool ret = true;
-
 			openFileDialog1.FileName = "";		// ファイル名の履歴を残さない
 
 			openFileDialog1.Filter = AppResource.GetString("STR_FILTER_PARAM_FILE");
-			if (openFileDialog1.ShowDialog(this) == DialogResult.OK && saveConfirm() == ret)
+			if (openFileDialog1.ShowDialog(this) == DialogResult.OK && saveConfirm())
 			{
 				if (monParams.Load(openFileDialog1.FileName))
 				{
