@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Runtime.ExceptionServices;
@@ -33,28 +32,16 @@ namespace NorriDex {
 	/// <param name="netSettings">ネットワーク設定情報</param>
 	public MCMewtocol(NetworkSettings netSettings)
           : base(netSettings) {
-	  try {
-		UsbSettings = netSettings.Usb;
-		comPort = new SerialPort();
-	  }
-	  catch {
-	    base.Dispose(true);
-	    throw;
-	  }
+	  UsbSettings = netSettings.Usb;
+	  comPort = new SerialPort();
         }
 
 	/// <summary>
 	/// コンストラクタ
 	/// </summary>
 	public MCMewtocol() {
-	  try {
-		UsbSettings = null;
-		comPort = null;
-	  }
-	  catch {
-	    base.Dispose(true);
-	    throw;
-	  }
+	  UsbSettings = null;
+	  comPort = null;
         }
 
 	/// <summary>
@@ -64,12 +51,9 @@ namespace NorriDex {
 	  Close();
 	  if(comPort != null) {
 	    try {
-		SerialPort temp = comPort;
-		if(temp != null) {
-		  ((IDisposable)temp).Dispose();
-		}
+		comPort.Dispose();
 	    }
-	    catch (Exception e) {
+	    catch (Exception) {
 	    }
 	    finally {
 	      comPort = null;
@@ -136,11 +120,9 @@ namespace NorriDex {
 
 		    //局部識別子（局番号）の設定
 		    byte[] byteTemp1 = Encoding.ASCII.GetBytes(sUnitAddr);
-		    index = 0;
-		    while (index < byteTemp1.GetLength(0)) {
+		    for (index = 0; index < byteTemp1.GetLength(0); index++) {
 			bytePacket[nLength] = byteTemp1[index];
 			nLength++;
-			index = index + 1;
 		    }
 
 		    //コマンド識別文字
@@ -149,31 +131,25 @@ namespace NorriDex {
 
 		    //コマンドコードの設定
 		    byteTemp1 = Encoding.ASCII.GetBytes(cmdCode);
-		    index = 0;
-		    while (index < byteTemp1.GetLength(0)) {
+		    for (index = 0; index < byteTemp1.GetLength(0); index++) {
 			bytePacket[nLength] = byteTemp1[index];
 			nLength++;
-			index = index + 1;
 		    }
 
 		    //プロトコルパケットの設定
 		    byteTemp1 = Encoding.ASCII.GetBytes(dataText);
-		    index = 0;
-		    while (index < byteTemp1.GetLength(0)) {
+		    for (index = 0; index < byteTemp1.GetLength(0); index++) {
 			bytePacket[nLength] = byteTemp1[index];
 			nLength++;
-			index = index + 1;
 		    }
 
 
 		    byte bcc = bcc_cal(bytePacket, nLength);
 		    bytePacket1 = Encoding.ASCII.GetBytes(bcc.ToString("X2"));
 
-		    index = 0;
-		    while (index < bytePacket1.GetLength(0)) {
+		    for (index = 0; index < bytePacket1.GetLength(0); index++) {
 			bytePacket[nLength] = bytePacket1[index];
 			nLength++;
-			index = index + 1;
 		    }
 
 		    //終了文字の設定
@@ -183,7 +159,7 @@ namespace NorriDex {
 
 		    Array.Resize(ref bytePacket, nLength);
 		}
-		catch (Exception e) {
+		catch (Exception) {
 		    return null;
 		}
 
@@ -201,7 +177,6 @@ namespace NorriDex {
 		    int nAnswerLength;
 		    byte byteDT;
 		    string sRetCode;
-		    string funcLetter;
 
 		    //パケットの長さを調べる
 		    if (bytePacket.GetLength(0) < 9) {
@@ -253,8 +228,7 @@ namespace NorriDex {
 
 				if (!RcvErrResp) {
 				    ErrorUnit = unitAddr;
-				    funcLetter = "\"";
-				    ErrorFunction = funcLetter + lastFunction + funcLetter;
+				    ErrorFunction = "\"" + lastFunction + "\"";
 				    ErrorCode = nRetCode;
 				    RcvErrResp = true;
 				}
@@ -273,7 +247,7 @@ namespace NorriDex {
 			return -2;
 		    }
 		}
-		catch(Exception e) {
+		catch(Exception) {
 		    return -8;
 		}
 	}
@@ -283,15 +257,10 @@ namespace NorriDex {
 	/// </summary>
 
 	protected byte bcc_cal(byte[] bytePacket, int nLength) {
-		int i;
 		byte bcc = 0;
 
-		i = 0;
-		if (0 < nLength) {
-			do {
-				bcc = (byte)(bytePacket[i] ^ bcc);
-				i++;
-			} while (i < nLength);
+		for (int i = 0; i < nLength; i++) {
+			bcc = (byte)(bytePacket[i] ^ bcc);
 		}
 
 		return bcc;
@@ -302,7 +271,6 @@ namespace NorriDex {
 	/// </summary>
 	/// <param name="sendBuffer">送信データ</param>
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	protected bool Send(byte[] sendBuffer) {
 	    if (isOpen) {
 		    DiscardInBuffer();
@@ -327,7 +295,6 @@ namespace NorriDex {
 	  int nRcvBytes = 0;
 	  byte[] recvBuffer = new byte[maxBytes];
 	  byte charCode;
-	  int readBufSize = comPort.ReadBufferSize;
 
 	  try {
 		comPort.ReadTimeout = m_timeout_ms;
@@ -360,21 +327,21 @@ namespace NorriDex {
 	/// </summary>
 	protected bool sendRD(string dataCode, byte unitAddr, int regAddr, int numRegs) {
 		string sDataText;
-		byte[] byteX;
+		byte[] bytePacket;
 		int nEnd;
 
 		sDataText = regAddr.ToString("00000");
 		nEnd = numRegs + regAddr - 1;
 		sDataText = sDataText + nEnd.ToString("00000");
 
-		byteX = createPacket(unitAddr, "RD" + dataCode, sDataText);
-		if (byteX == null) {
+		bytePacket = createPacket(unitAddr, "RD" + dataCode, sDataText);
+		if (bytePacket == null) {
 			return false;
 		}
 
 		lastFunction = "RD";
 
-		return Send(byteX);
+		return Send(bytePacket);
 
 	}
 
@@ -386,26 +353,21 @@ namespace NorriDex {
 		int i;
 
 		short[] regValues = null;
-		short[] temp;
 
 		try {
-		    int length, value;
+		    int length, offset;
 
-		    
 		    length = dataText.Length / 4;
 		    regValues = new short[length];
 
-		    i = 0;
-		    while (i < length) {
-			    value = i * 4;
-			    string valueText = dataText.Substring(value + 2, 2) + dataText.Substring(value, 2);
+		    for (i = 0; i < length; i++) {
+			    offset = i * 4;
+			    string valueText = dataText.Substring(offset + 2, 2) + dataText.Substring(offset, 2);
 			    regValues[i] = short.Parse(valueText, System.Globalization.NumberStyles.HexNumber);
-			    i++;
 		    }
 		}
-		catch(Exception e) {
-		    temp = null;
-		    return temp;
+		catch(Exception) {
+		    return null;
 		}
 
 		return regValues;
@@ -423,20 +385,15 @@ namespace NorriDex {
 		short nValue;
 		int nEnd;
 
-		int x = regAddr;
-		dataText = x.ToString("00000");
+		dataText = regAddr.ToString("00000");
 		nEnd = numRegs + regAddr - 1;
 		dataText = dataText + nEnd.ToString("00000");
-		i = 0;
-		if (0 < numRegs) {
-			do {
-				nValue = regValues[i];
+		for (i = 0; i < numRegs; i++) {
+			nValue = regValues[i];
 
-				value = nValue.ToString("X4");
-				dataText += value.Substring(2);
-				dataText = dataText + value.Substring(0, 2);
-				i++;
-			} while (i < numRegs);
+			value = nValue.ToString("X4");
+			dataText += value.Substring(2);
+			dataText = dataText + value.Substring(0, 2);
 		}
 
 		bytePacket = createPacket(unitAddr, "WD" + dataCode, dataText);
@@ -482,7 +439,7 @@ namespace NorriDex {
 			try {
 			    comPort.Close();
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
 			}
 
@@ -495,7 +452,7 @@ namespace NorriDex {
 		try {
 			comPort.DiscardInBuffer();
 		}
-		catch (Exception e) {
+		catch (Exception) {
 		}
 	}
 
@@ -505,7 +462,6 @@ namespace NorriDex {
 	/// <summary>
 	/// 連続書込み1メモリ領域分の送信を行う関数
 	/// </summary>
-	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool SendParams(byte unitAddr, int regAddr, int numRegs, short[] regValues) {
 
 	    int i;
@@ -527,24 +483,20 @@ namespace NorriDex {
 		return true;
 	    }
 
-	    i = 0;
-	    if (0 < retryStep) {
-		do {
-			if (!sendWD("D", unitAddr, regAddr, numRegs, regValues)) {
-			    return false;
-			}
+	    for (i = 0; i < retryStep; i++) {
+		if (!sendWD("D", unitAddr, regAddr, numRegs, regValues)) {
+		    return false;
+		}
 
-			sBuffer = Recv(maxBytes);
-			if (sBuffer != null) {
+		sBuffer = Recv(maxBytes);
+		if (sBuffer != null) {
 
-				postInterval();
-				dump_recv = edit_dump("Recv:", sBuffer);
-				if (disasmPacket(sBuffer, unitAddr, "WD", ref dataText) == 0) {
-				    return true;
-				}
+			postInterval();
+			dump_recv = edit_dump("Recv:", sBuffer);
+			if (disasmPacket(sBuffer, unitAddr, "WD", ref dataText) == 0) {
+			    return true;
 			}
-			i = i + 1;
-		} while (i < retryStep);
+		}
 	    }
 
 	    return false;
@@ -553,7 +505,6 @@ namespace NorriDex {
 	/// <summary>
 	/// 連続読込み1メモリ領域分の送信を行う関数
 	/// </summary>
-	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool RecvParams(byte unitAddr, int regAddr, int numRegs, short[] regValues) {
 		int i;
 		const int maxBytes = 118;
@@ -565,30 +516,25 @@ namespace NorriDex {
 
 		RcvErrResp = false;
 
-		i = 0;
-		if (0 < retryStep) {
-			do {
-				if (!sendRD("D", unitAddr, regAddr, numRegs)) {
-				    return false;
-				}
+		for (i = 0; i < retryStep; i++) {
+			if (!sendRD("D", unitAddr, regAddr, numRegs)) {
+			    return false;
+			}
 
-				Array.Clear(regValues, 0, regValues.GetLength(0));
-				bytePacket = Recv(maxBytes);
-				if (bytePacket != null) {
+			Array.Clear(regValues, 0, regValues.GetLength(0));
+			bytePacket = Recv(maxBytes);
+			if (bytePacket != null) {
 
-					postInterval();
-					dump_recv = edit_dump("Recv:", bytePacket);
-					if (disasmPacket(bytePacket, unitAddr, "RD", ref dataText) == 0) {
-						nTempValue = disasmRegs(dataText);
-						if (nTempValue != null && nTempValue.GetLength(0) == numRegs) {
-							nTempValue.CopyTo(regValues, 0);
-							return true;
-						}
+				postInterval();
+				dump_recv = edit_dump("Recv:", bytePacket);
+				if (disasmPacket(bytePacket, unitAddr, "RD", ref dataText) == 0) {
+					nTempValue = disasmRegs(dataText);
+					if (nTempValue != null && nTempValue.GetLength(0) == numRegs) {
+						nTempValue.CopyTo(regValues, 0);
+						return true;
 					}
 				}
-
-				i = i + 1;
-			} while (i < retryStep);
+			}
 		}
 		return false;
 
@@ -598,7 +544,6 @@ namespace NorriDex {
 	/// paramInt16クラスのレジスタへの書込み
 	/// </summary>
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool SendParamInt16(byte unitId, int regaddr, ref short nValue) {
 	    short[] readData = new short[1];
 	    readData[0] = nValue;
@@ -616,7 +561,6 @@ namespace NorriDex {
 	/// paramInt16クラスのレジスタからの読出し
 	/// </summary>
 
-	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool RecvParamInt16(byte unitId, int regaddr, ref short nValue) {
 	    short[] readData = new short[1];
 
@@ -631,7 +575,7 @@ namespace NorriDex {
 	#region IDisposableの実装
 
 	[HandleProcessCorruptedStateExceptions]
-	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+	protected override void Dispose(bool disposing) {
 	  if(disposing) {
 		try {
 		  ReleaseResources();

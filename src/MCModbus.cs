@@ -114,7 +114,7 @@ namespace NorriDex
             }
             switch (bytePacket[1])
             {
-                case (byte)F_6HOLD_STRREG:
+                case F_6HOLD_STRREG:
                     if (bytePacket.GetLength(0) < 6)
                     {
                         return null;
@@ -177,7 +177,7 @@ namespace NorriDex
                         {
                             ErrorUnit = bytePacket[0];
                             int errFunc = (bytePacket[1] & 0x7F);
-                            ErrorFunction = "0x" + ((int)errFunc).ToString("X2");
+                            ErrorFunction = "0x" + errFunc.ToString("X2");
                             ErrorCode = bytePacket[2];
                             RcvErrResp = true;
                         }

@@ -26,7 +26,7 @@ namespace NorriDex {
 	/// </summary>
 	protected SerialPort comPort;
 
-	#region イベント
+	#region コンストラクタ
 
 	/// <summary>
 	/// コンストラクタ
@@ -35,39 +35,25 @@ namespace NorriDex {
 	public MCModbusRtu(NetworkSettings netSettings)
           : base(netSettings)
         {
-	  try {
-		ComSettings = netSettings.Com;
-		comPort = new SerialPort();
-	  }
-	  catch {
-	    base.Dispose(true);
-	    throw;
-	  }
-
+	  ComSettings = netSettings.Com;
+	  comPort = new SerialPort();
         }
 	
 	public MCModbusRtu()
 	{
-	  try {
-		ComSettings = null;
-		comPort = null;
-	  }
-	  catch {
-	    base.Dispose(true);
-	    throw;
-	  }
+	  ComSettings = null;
+	  comPort = null;
 	}
 
 	private void ReleaseResources() {
 
 	  Close();
 	  try {
-		SerialPort temp = comPort;
-		if (temp != null) {
-		  ((IDisposable)temp).Dispose();
+		if (comPort != null) {
+		  comPort.Dispose();
 		}
 	  }
-	  catch (Exception e) {
+	  catch (Exception) {
 	  }
 	  finally {
 	    comPort = null;
@@ -85,14 +71,14 @@ namespace NorriDex {
 	}	
 	
 	protected override void broadcastInterval() {
-	  Thread.Sleep((int)ComSettings.broadcastInterval);
+	  Thread.Sleep(ComSettings.broadcastInterval);
 	}
 
 	protected override void DiscardInBuffer() {
 		try {
 			comPort.DiscardInBuffer();
 		}
-		catch (Exception e) {
+		catch (Exception) {
 		}
 	}
 
@@ -117,7 +103,6 @@ namespace NorriDex {
 	}
 
 	protected override byte[] Recv(int maxBytes) {
-	  bool bEndRcv = true;
 	  int nRcvBytes = 0;
 	  byte[] recvBuffer = new byte[LEN_RCVBUFF];
 
@@ -125,11 +110,7 @@ namespace NorriDex {
 	  double T = ((double)1 / comPort.BaudRate) * 11 * 3.5;
 
 	  //MCModbusRtu #SEND_INTERVAL
-	  double her = minModbusInterval;
-	  double t = T * 20;
-	  double timeout = Math.Max(t, her);
-
-	  int readBufSize = comPort.ReadBufferSize;
+	  double timeout = Math.Max(T * 20, minModbusInterval);
 
 	  try {
 		comPort.ReadTimeout = m_timeout_ms;
@@ -140,7 +121,7 @@ namespace NorriDex {
 		  comPort.ReadTimeout = (int)Math.Ceiling(timeout * 1000);
 		  recvBuffer[nRcvBytes] = (byte)comPort.ReadByte();
 		  nRcvBytes++;
-		  if (IsEndOfPacket(recvBuffer, nRcvBytes) == bEndRcv) {
+		  if (IsEndOfPacket(recvBuffer, nRcvBytes)) {
 
 		    Thread.Sleep((int)Math.Ceiling(T*1000));
 		    break;
@@ -189,82 +170,17 @@ namespace NorriDex {
 	}
 
 	protected ushort calcCRC(byte[] comBuffer, int len) {
-	  int i;
 	  ushort wCRC = 0xFFFF;
-	  if (0 < len) {
-		i = 0;
-		do {
-		  wCRC ^= comBuffer[i];
+	  for (int i = 0; i < len; i++) {
+		wCRC ^= comBuffer[i];
 
-		  //j = 0;　8回繰り返し
-		  ushort wChk;
-
-		  {
-		    wChk = (ushort)(wCRC & 1);
-		    wCRC = (ushort)(wCRC >> 1);
-		    if (wChk != 0) {
-		      wCRC = (ushort)(wCRC ^ 0xA001);
-		    }
+		for (int j = 0; j < 8; j++) {
+		  ushort wChk = (ushort)(wCRC & 1);
+		  wCRC = (ushort)(wCRC >> 1);
+		  if (wChk != 0) {
+		    wCRC = (ushort)(wCRC ^ 0xA001);
 		  }
-
-		  {
-		    wChk = (ushort)(wCRC & 1);
-		    wCRC = (ushort)(wCRC >> 1);
-		    if (wChk != 0) {
-		      wCRC = (ushort)(wCRC ^ 0xA001);
-		    }
-		  }
-
-		  {
-		    wChk = (ushort)(wCRC & 1);
-		    wCRC = (ushort)(wCRC >> 1);
-		    if (wChk != 0) {
-		      wCRC = (ushort)(wCRC ^ 0xA001);
-		    }
-		  }
-
-		  {
-		    wChk = (ushort)(wCRC & 1);
-		    wCRC = (ushort)(wCRC >> 1);
-		    if (wChk != 0) {
-		      wCRC = (ushort)(wCRC ^ 0xA001);
-		    }
-		  }
-
-		  {
-		    wChk = (ushort)(wCRC & 1);
-		    wCRC = (ushort)(wCRC >> 1);
-		    if (wChk != 0) {
-		      wCRC = (ushort)(wCRC ^ 0xA001);
-		    }
-		  }
-
-		  {
-		    wChk = (ushort)(wCRC & 1);
-		    wCRC = (ushort)(wCRC >> 1);
-		    if (wChk != 0) {
-		      wCRC = (ushort)(wCRC ^ 0xA001);
-		    }
-		  }
-
-		  {
-		    wChk = (ushort)(wCRC & 1);
-		    wCRC = (ushort)(wCRC >> 1);
-		    if (wChk != 0) {
-		      wCRC = (ushort)(wCRC ^ 0xA001);
-		    }
-		  }
-
-		  {
-		    wChk = (ushort)(wCRC & 1);
-		    wCRC = (ushort)(wCRC >> 1);
-		    if (wChk != 0) {
-		      wCRC = (ushort)(wCRC ^ 0xA001);
-		    }
-		  }
-
-		  i++;
-		} while (i < len);
+		}
 	  }
 	  return wCRC;
 	}
@@ -275,18 +191,18 @@ namespace NorriDex {
 	  }
 	  byte byteFunction = byteRcvBuffer[1];
 	  switch (byteFunction) {
-		case 0x03:
+		case F_3HOLD_READ:
 		  if (nRcvBytes < 3 || nRcvBytes < byteRcvBuffer[2] + RespLen0x03) {
 			return false;
 		  }
 		  break;
 
-		case 0x06:
+		case F_6HOLD_STRREG:
 		  if (nRcvBytes < RespLen0x06) {
 			return false;
 		  }
 		  break;
-		case 0x10:
+		case F_16HOLD_STRREGS:
 		  if (nRcvBytes < RespLen0x10) {
 			return false;
 		  }
@@ -355,7 +271,7 @@ namespace NorriDex {
 		try {
 		  comPort.Close();
 		}
-		catch (Exception e) {
+		catch (Exception) {
 		}
 	  return true;
 	  }

@@ -18,13 +18,7 @@ namespace NorriDex {
 	public MCModbusRtuOnEth(NetworkSettings netSettings)
           : base(netSettings)
         {
-	  try {
-		TcpSettings = netSettings.Tcp;
-	  }
-	  catch {
-	    base.Dispose(true);
-	    throw;
-	  }
+	  TcpSettings = netSettings.Tcp;
         }
 
 	/// <summary>
@@ -44,7 +38,7 @@ namespace NorriDex {
 	}
 
 	#endregion
-	#region voidプロパティ
+	#region 接続状態
 	/// <summary>
 	/// TCPの接続状態 (親クラスで定義)
 	/// </summary>
@@ -54,12 +48,12 @@ namespace NorriDex {
             }
 		}
 	#endregion
-	#region voidメソッド	
+	#region 送受信の間隔とバッファ
 
 	public static int timeInterval = 0;	// ms
 
 	protected override void broadcastInterval() {
-	    Thread.Sleep((int)TcpSettings.broadcastInterval);
+	    Thread.Sleep(TcpSettings.broadcastInterval);
 	}
 
 	protected override void postInterval() {
@@ -74,13 +68,13 @@ namespace NorriDex {
 		  m_ServerStream.Read(recvBuffer, 0, recvBuffer.GetLength(0));
 		}
 	  }
-	  catch (Exception e) {
+	  catch (Exception) {
 
 	  }
 	}
 
 	#endregion
-	#region booleanメソッド
+	#region 接続と切断
 
 	public override bool Open() {
 
@@ -89,11 +83,8 @@ namespace NorriDex {
 	  }
 
 	  try {
-		TcpSettings settings = TcpSettings;
-		m_RemoteServer = new TcpClient(settings.IP_Address, settings.RemotePort);
+		m_RemoteServer = new TcpClient(TcpSettings.IP_Address, TcpSettings.RemotePort);
 		m_ServerStream = m_RemoteServer.GetStream();
-
-
 	  }
 	  catch (Exception e) {
 		AppResource.ErrorMsgBox("STR_FAIL_CONNECT_MODBUSRTU_ETH", e.Message);
@@ -109,26 +100,25 @@ namespace NorriDex {
 		try {
 		  m_RemoteServer.Client.Close();
 		}
-		catch (Exception e) {
+		catch (Exception) {
 		}
 		try {
 		  m_ServerStream.Close();
 		}
-		catch (Exception e) {
+		catch (Exception) {
 		}
 		try {
 		  m_RemoteServer.Close();
 		}
-		catch (Exception e) {
+		catch (Exception) {
 		}
 		m_ServerStream = null;
 		try {
-		  TcpClient temp = m_RemoteServer;
-		  if(!ReferenceEquals(temp,null)) {
-		    ((IDisposable)temp).Dispose();
+		  if(m_RemoteServer != null) {
+		    m_RemoteServer.Dispose();
 		  }
 		}
-		catch (Exception e) {
+		catch (Exception) {
 		}
 		finally {
 		  m_RemoteServer = null;
@@ -160,13 +150,12 @@ namespace NorriDex {
 	protected NetworkStream m_ServerStream;
 
 	#endregion
-	#region byte[]System
+	#region 受信
 
 	/// <summary>
 	/// バッファにデータを受信する
 	/// </summary>
 	protected override byte[] Recv(int maxBytes) {
-	    bool bEndRcv = true;
 	    int nRcvBytes;
 	    int n;
 	    byte[] recvBuffer = new byte[maxBytes];
@@ -188,10 +177,9 @@ namespace NorriDex {
 		    }
 		    Array.Copy(temp, 0, recvBuffer, nRcvBytes, n);
 		    nRcvBytes = n + nRcvBytes;
-		} while (IsEndOfPacket(recvBuffer, nRcvBytes) != bEndRcv && nRcvBytes < temp.GetLength(0));
+		} while (!IsEndOfPacket(recvBuffer, nRcvBytes) && nRcvBytes < temp.GetLength(0));
 		Array.Resize(ref recvBuffer, nRcvBytes);
-		temp = null;
-	    } catch (Exception e) {
+	    } catch (Exception) {
 		recvBuffer = null;
 	    }
 
@@ -199,7 +187,7 @@ namespace NorriDex {
 	}
 
 	#endregion
-	#region booleanSystem
+	#region 送信
 
 	/// <summary>
 	/// 通信データを送信する

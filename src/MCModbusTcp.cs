@@ -31,29 +31,13 @@ namespace NorriDex
         public MCModbusTcp(NorriDex.NetworkSettings netSettings)
             : base(netSettings)
         {
-            try
-            {
-                Settings = netSettings.Tcp;
-            }
-            catch
-            {
-                base.Dispose(true);
-                throw;
-            }
+            Settings = netSettings.Tcp;
         }
         public MCModbusTcp()
         {
-            try
-            {
-                bTcpRunning = false;
-                sendTransportID = 0;
-                Settings = null;
-            }
-            catch
-            {
-                base.Dispose(true);
-                throw;
-            }
+            bTcpRunning = false;
+            sendTransportID = 0;
+            Settings = null;
         }
 
         private void finalMCModbusTcp()
@@ -64,7 +48,7 @@ namespace NorriDex
 
         protected override void broadcastInterval()
         {
-            System.Threading.Thread.Sleep((int)Settings.broadcastInterval);
+            System.Threading.Thread.Sleep(Settings.broadcastInterval);
         }
 
         protected override void postInterval()
@@ -147,7 +131,6 @@ namespace NorriDex
                 } while (readPos < byteReadBuffer.GetLength(0));
 
                 Array.Resize(ref byteRcvBuffer, readPos);
-                byteReadBuffer = null;
             }
             catch (Exception)
             {
@@ -224,13 +207,9 @@ namespace NorriDex
                 Close();
             }
 
-            TcpClient client;
-            TcpSettings tcpSettings = this.Settings;
-
             try
             {
-                client = new TcpClient(tcpSettings.IP_Address, tcpSettings.RemotePort);
-                m_RemoteServer = client;
+                m_RemoteServer = new TcpClient(Settings.IP_Address, Settings.RemotePort);
                 m_ServerStream = m_RemoteServer.GetStream();
             }
             catch (Exception exception)
@@ -282,11 +261,7 @@ namespace NorriDex
                 {
                     try
                     {
-                        TcpClient client = m_RemoteServer;
-                        if (client != null)
-                        {
-                            ((IDisposable)client).Dispose();
-                        }
+                        m_RemoteServer.Dispose();
                     }
                     catch (Exception)
                     {
