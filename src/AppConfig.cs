@@ -55,7 +55,6 @@ namespace NorriDex
         //! Watching the next instance running.
         public static bool initInstance()
         {
-            Exception exc = null;
             try
             {
                 //! Create a new EventWaitHander 
@@ -82,8 +81,7 @@ namespace NorriDex
             }
             catch (Exception e)
             {
-                exc = e;
-                AppResource.ShowMsgBox("[FAITAL]\r\n" + exc.ToString());
+                AppResource.ShowMsgBox("[FAITAL]\r\n" + e.ToString());
                 return false;
             }
             return true;
@@ -154,9 +152,7 @@ namespace NorriDex
             {
                 try
                 {
-                    Point ppoc = Owner.Location;
-                    Point p = Owner.Location;
-                    Rectangle rect = new Rectangle(p.X, ppoc.Y, Owner.Width, Owner.Height);
+                    Rectangle rect = new Rectangle(Owner.Location.X, Owner.Location.Y, Owner.Width, Owner.Height);
                     workArea = Screen.GetWorkingArea(rect);
                 }
                 catch(Exception)
@@ -172,12 +168,9 @@ namespace NorriDex
             {
                 child.Height = workArea.Size.Height;
             }
-            Point scpt = Owner.Location;
-            Point pt = Owner.Location;
-            int y = ((Owner.Height - child.Height) / 2) + scpt.Y;
-            int x = ((Owner.Width - child.Width) / 2) + pt.X;
-            Point cpt = new Point(offset.Width + x, offset.Height + y);
-            Point pt2 = cpt;
+            int y = ((Owner.Height - child.Height) / 2) + Owner.Location.Y;
+            int x = ((Owner.Width - child.Width) / 2) + Owner.Location.X;
+            Point pt2 = new Point(offset.Width + x, offset.Height + y);
             if (pt2.X < workArea.Left)
             {
                 pt2.X = workArea.Left;
@@ -261,11 +254,6 @@ namespace NorriDex
             NameValueCollection objDefSection;
             NameValueCollection objJapaneseSection;
 
-            strFontName = null;
-
-            NameValueCollection obj = null;
-            objJapaneseSection = obj;
-            objDefSection = obj;
             try
             {
                 objDefSection = (NameValueCollection)ConfigurationManager.GetSection("AppConfig/Default");
@@ -1110,7 +1098,6 @@ namespace NorriDex
                 + Application.ProductName
                 + ".setting");
             bool flg=false;
-            Exception excp=null;
 
             XmlSerializer objSerializer=null;
 
@@ -1122,14 +1109,13 @@ namespace NorriDex
                     fs = fi.OpenRead();
                     objSerializer = new XmlSerializer(typeof(AppSettings));
 
-                    Settings = (AppSettings)objSerializer.Deserialize(fs); ;
+                    Settings = (AppSettings)objSerializer.Deserialize(fs);
                     flg = true;
                 }
             }
             catch (Exception e)
             {
-                excp = e;
-                AppResource.ErrorMsgBox("STR_FAIL_LOAD_APPCONFIG", excp.Message);
+                AppResource.ErrorMsgBox("STR_FAIL_LOAD_APPCONFIG", e.Message);
             }
             finally
             {
