@@ -53,22 +53,22 @@ namespace NorriDex
 
         public static System.Windows.Forms.DialogResult ShowMsgBox(string Message, string Detail, System.Windows.Forms.MessageBoxButtons buttons, System.Windows.Forms.MessageBoxIcon icon)
         {
-            int option;
+            MessageBoxOptions option;
             if (Thread.CurrentThread.ManagedThreadId != AsyncMessageBox.PrimaryThreadId)
             {
-                option = (int)MessageBoxOptions.DefaultDesktopOnly;
+                option = MessageBoxOptions.DefaultDesktopOnly;
             }
             else
             {
-                option = (int)0;
+                option = 0;
             }
             if (Detail != null && Detail != "")
             {
-                return MessageBox.Show(Message + "\r\n" + "\r\n" + GetString("STR_DETAILS_OF_ERROR") + "\r\n" + Detail, AppConfig.strProductTitle, buttons, icon, MessageBoxDefaultButton.Button1, (MessageBoxOptions)option);
+                return MessageBox.Show(Message + "\r\n" + "\r\n" + GetString("STR_DETAILS_OF_ERROR") + "\r\n" + Detail, AppConfig.strProductTitle, buttons, icon, MessageBoxDefaultButton.Button1, option);
             }
             else
             {
-                return MessageBox.Show(Message, AppConfig.strProductTitle, buttons, icon, MessageBoxDefaultButton.Button1, (MessageBoxOptions)option);
+                return MessageBox.Show(Message, AppConfig.strProductTitle, buttons, icon, MessageBoxDefaultButton.Button1, option);
             }
         }
         

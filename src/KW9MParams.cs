@@ -128,17 +128,8 @@ namespace NorriDex
         {
             get
             {
-                byte ss = clock_sec;
-                byte mm = clock_min;
-                byte hh = clock_hour;
-                byte DD = clock_day;
-                byte MM = clock_month;
-                byte YY = clock_year;
-
-                DateTime tmp_clock = new DateTime(Bcd2Bin(YY) + 2000,
-                    Bcd2Bin(MM), Bcd2Bin(DD), Bcd2Bin(hh), Bcd2Bin(mm), Bcd2Bin(ss));
-
-                return tmp_clock;
+                return new DateTime(Bcd2Bin(clock_year) + 2000,
+                    Bcd2Bin(clock_month), Bcd2Bin(clock_day), Bcd2Bin(clock_hour), Bcd2Bin(clock_min), Bcd2Bin(clock_sec));
             }
             set
             {
@@ -271,8 +262,7 @@ namespace NorriDex
             dest.comSetting.Parity = this.comSetting.Parity;
             dest.comSetting.StopBits = this.comSetting.StopBits;
 
-            DateTime Date = this.dtClock;
-            dest.dtClock = Date;
+            dest.dtClock = this.dtClock;
 
             for (i = 0; i < KWMParams.NumOfManItems; i++)
             {

@@ -197,7 +197,7 @@ namespace NorriDex
                 /* 6バイト以上であること */
                 return -1;
             }
-            return (UInt16)(byteRcvBuffer[0] << 8| byteRcvBuffer[1]);
+            return (UInt16)(byteRcvBuffer[HEADER_TRNS_ID_H] << 8 | byteRcvBuffer[HEADER_TRNS_ID_L]);
         }
 
         public override bool Open()

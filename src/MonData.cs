@@ -61,15 +61,14 @@ namespace NorriDex
 
         public MonData()
         {
-            String aho = "";
-            this.Name = aho;
+            this.Name = "";
 
             this.RegAddr = 0;
             this.StationNo = 0;
             this.RegType = DataType.Signed16;
 
             this.Weight = 0.1;
-            this.Unit = aho;
+            this.Unit = "";
         }
 
         public bool IsValid()

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml.Serialization;
 using System.Reflection;
-using NorriDex;
 
 namespace NorriDex
 {
@@ -23,9 +22,8 @@ namespace NorriDex
 
             public LocalizableString()
             {
-                String s = "";
-                Default = s;
-                Japanese = s;
+                Default = "";
+                Japanese = "";
             }
 
             /// <summary>
@@ -117,7 +115,7 @@ namespace NorriDex
     public class MonDefaultCtrl
     {
         /// <summary>
-        /// mondefねっつをサンプルとして設定に書かれている初期値
+        /// mondef ファイルから読み込んだ初期値
         /// </summary>
         public MonDefaults Defaults;
         public MonDefaultCtrl()
@@ -147,7 +145,7 @@ namespace NorriDex
             }
         }
         /// <summary>
-        /// 設定情報貯金箱に貯金 
+        /// サンプルの mondef ファイルを保存する
         /// </summary>
         /// <param name="Path"></param>
         public static void SaveSample( String Path )
@@ -158,11 +156,10 @@ namespace NorriDex
             for( int i = 0; i < 10; ++i )
             {
                 o.Elements[i] = new MonDefine();
-                int _ii = i + 1;
-                o.Elements[i].Name.Default = "register sample Name" + _ii.ToString("00");
-                o.Elements[i].Name.Japanese = "サンプルレジスタ名" + _ii.ToString("00");
-                int _ri = _ii + 47;
-                o.Elements[i].RegAddr = _ri.ToString("X4");
+                int num = i + 1;
+                o.Elements[i].Name.Default = "register sample Name" + num.ToString("00");
+                o.Elements[i].Name.Japanese = "サンプルレジスタ名" + num.ToString("00");
+                o.Elements[i].RegAddr = (num + 47).ToString("X4");
                 o.Elements[i].Unit.Default = "$";
                 o.Elements[i].Unit.Japanese = "￥";
             }

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.IO;
 using System.Windows.Forms;
-using NorriDex;
 
 namespace NorriDex
 {
@@ -147,7 +146,7 @@ namespace NorriDex
 
         /// <summary>
         /// 新しくLinesを行数=numoflinesに設定して確保する。 
-        /// すべてnew MonData()するε≡≡ヘ( ´Д`)ノ…
+        /// すべて new MonData() で初期化する
         /// </summary>
         /// <param name="numoflines">Lineの総数設定</param>
         public void newLines( int numoflines )

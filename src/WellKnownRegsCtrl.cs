@@ -1,8 +1,6 @@
 using System;
-using System.Linq;
 using System.IO;
 using System.Xml.Serialization;
-using System.Security.Cryptography;
 using System.Reflection;
 using System.Windows.Forms;
 
