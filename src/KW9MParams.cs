@@ -273,20 +273,15 @@ namespace NorriDex
 
         public void ResizeManParam()
         {
-            int i;
-              int s = ManParams.Length;
-              if (s < NumOfManItems)
-              {
-                  i = s;
-                  Array.Resize(ref ManParams, NumOfManItems);
-                  if (i < NumOfManItems)
-                  {
-                      for (; i < NumOfManItems; i++)
-                      {
-                          ManParams[i] = new KWManualParam();
-                      }
-                  }
-              }
+            int s = ManParams.Length;
+            if (s < NumOfManItems)
+            {
+                Array.Resize(ref ManParams, NumOfManItems);
+                for (int i = s; i < NumOfManItems; i++)
+                {
+                    ManParams[i] = new KWManualParam();
+                }
+            }
         }
     }
 }

@@ -9,7 +9,7 @@ namespace NorriDex {
     /// Mewtocol-COMプロトコルでパナソニックデバイスにアクセスする
     /// </summary>
     public class MCMewtocol : MCComm {
-	#region 用語の定義
+	#region フィールド
 
 	public static int timeInterval = 0;	// ms
 	public UsbSettings UsbSettings;
@@ -24,7 +24,7 @@ namespace NorriDex {
 	protected string lastFunction;
 
 	#endregion
-	#region 基本イベント
+	#region コンストラクタ
 
 	/// <summary>
 	/// コンストラクタ
@@ -407,7 +407,7 @@ namespace NorriDex {
 
 	}
 	#endregion
-	#region　基本プロパティの実装
+	#region　通信の開始と停止
 
 	/// <summary>
 	/// 通信処理を開始・再開する
