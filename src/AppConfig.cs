@@ -170,26 +170,26 @@ namespace NorriDex
             }
             int y = ((Owner.Height - child.Height) / 2) + Owner.Location.Y;
             int x = ((Owner.Width - child.Width) / 2) + Owner.Location.X;
-            Point pt2 = new Point(offset.Width + x, offset.Height + y);
-            if (pt2.X < workArea.Left)
+            Point pt = new Point(offset.Width + x, offset.Height + y);
+            if (pt.X < workArea.Left)
             {
-                pt2.X = workArea.Left;
+                pt.X = workArea.Left;
             }
-            else if ((pt2.X + child.Width) > workArea.Right)
+            else if ((pt.X + child.Width) > workArea.Right)
             {
-                pt2.X = workArea.Right - child.Width;
+                pt.X = workArea.Right - child.Width;
             }
-            if (pt2.Y < workArea.Top)
+            if (pt.Y < workArea.Top)
             {
-                pt2.Y = workArea.Top;
+                pt.Y = workArea.Top;
             }
-            else if ((pt2.Y + child.Height) > workArea.Bottom)
+            else if ((pt.Y + child.Height) > workArea.Bottom)
             {
-                pt2.Y = workArea.Bottom - child.Height;
+                pt.Y = workArea.Bottom - child.Height;
             }
-            child.Location = pt2;
+            child.Location = pt;
 
-            return pt2;
+            return pt;
         }
 
         public static Point initChildWndPos(

@@ -343,52 +343,50 @@ namespace NorriDex
                 this.KW9M.DisplayCycle = (ushort)values2[13];
                 this.KW9M.Luminance = (ushort)values2[14];
 
+                if (this.KWM.KW_type == KWMParams.KW_Types.KW9M_ADVANCED)
                 {
-                    if (this.KWM.KW_type == KWMParams.KW_Types.KW9M_ADVANCED)
-                    {
-                        this.KW9M.ConvesionRatio_MinusT[0] = (ushort)values2[0];
-                        this.KW9M.ConvesionRatio_MinusT[1] = (ushort)values2[1];
-                        this.KW9M.ConvesionRatio_MinusT[2] = (ushort)values2[2];
-                        this.KW9M.ConvesionRatio_MinusT[3] = (ushort)values2[3];
-                        this.KW9M.ConvesionRatio_PlusT[0] = (ushort)values2[6];
-                        this.KW9M.ConvesionRatio_PlusT[1] = (ushort)values2[7];
-                        this.KW9M.ConvesionRatio_PlusT[2] = (ushort)values2[8];
-                        this.KW9M.ConvesionRatio_PlusT[3] = (ushort)values2[9];
+                    this.KW9M.ConvesionRatio_MinusT[0] = (ushort)values2[0];
+                    this.KW9M.ConvesionRatio_MinusT[1] = (ushort)values2[1];
+                    this.KW9M.ConvesionRatio_MinusT[2] = (ushort)values2[2];
+                    this.KW9M.ConvesionRatio_MinusT[3] = (ushort)values2[3];
+                    this.KW9M.ConvesionRatio_PlusT[0] = (ushort)values2[6];
+                    this.KW9M.ConvesionRatio_PlusT[1] = (ushort)values2[7];
+                    this.KW9M.ConvesionRatio_PlusT[2] = (ushort)values2[8];
+                    this.KW9M.ConvesionRatio_PlusT[3] = (ushort)values2[9];
 
-                        // KW-9M
-                        short[] valueKW9M = new short[10];
-                        if (!modbus.RecvParams(unitId, 30108, 10, valueKW9M))
-                        {
-                            Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
-                            return false;
-                        }
-                        //               30108         // 需要電力デマンド形式
-                        //    30109, 30110                // デマンド計測機器前限時間＆現在時間
-                        //    30111                        // 30分積分モード動作モード
-                        //    30112                        // 30分積分モード入力切替
-                        //    30113                        // 30分積分モード機器単位
-                        //    30114, 30115                // 30分積分モードパルス間隔
-                        //    30116                        // 30分積分モードパルス定数
-                        
-                        // 30108: 0=>電力量(kw) 1=>パルス間隔(msec) 2=>電力量(kWh) 3=>パルス間隔(msec
-                        this.KW9M.demnd_Type = (KW9MParams.DemandType)valueKW9M[0];
-                        // 30109: 15 / 30 / 60
-                        this.KW9M.demand_Interval1 = (ushort)valueKW9M[1];
-                        // 30110: 15 / 30 / 60
-                        this.KW9M.demand_Interval2 = (ushort)valueKW9M[2];
-                        this.KW9M.demand_IntervalCur = (ushort)valueKW9M[3];
-                        // 30111: 0=>手動   1=>自動  2=>通信
-                        this.KW9M.demand_30Method = (KW9MParams.Dem30Method)valueKW9M[4];
-                        // 30112: 0=>input1   1=>input2
-                        this.KW9M.demand_30Input = (KW9MParams.Dem30Input)valueKW9M[5];
-                        // 30113: 0=>電力量(kW) 1=>流量(balーday) 2=>流量(Lーday)
-                        //        3=>流量(balーh) 4=>流量(Lーh) 5=>ガス流量(m3h) 6=>ガス流量(m3d)
-                        this.KW9M.demand_30PlsUnit = (KW9MParams.Dem30PlsUnit)valueKW9M[6];
-                        // 30114,30115
-                        this.KW9M.demand_30PlsRate = (uint)((ushort)valueKW9M[7] + (ushort)valueKW9M[8] * 65536);
-                        // 30116 0=>0.001 0.1
-                        this.KW9M.demand_30PlsFact = (KW9MParams.Dem30PlsFact)valueKW9M[9];
+                    // KW-9M
+                    short[] valueKW9M = new short[10];
+                    if (!modbus.RecvParams(unitId, 30108, 10, valueKW9M))
+                    {
+                        Status.unitStatus[unitId] = AppStatus.UNIT_STATUS.ERROR;
+                        return false;
                     }
+                    //               30108         // 需要電力デマンド形式
+                    //    30109, 30110                // デマンド計測機器前限時間＆現在時間
+                    //    30111                        // 30分積分モード動作モード
+                    //    30112                        // 30分積分モード入力切替
+                    //    30113                        // 30分積分モード機器単位
+                    //    30114, 30115                // 30分積分モードパルス間隔
+                    //    30116                        // 30分積分モードパルス定数
+                    
+                    // 30108: 0=>電力量(kw) 1=>パルス間隔(msec) 2=>電力量(kWh) 3=>パルス間隔(msec
+                    this.KW9M.demnd_Type = (KW9MParams.DemandType)valueKW9M[0];
+                    // 30109: 15 / 30 / 60
+                    this.KW9M.demand_Interval1 = (ushort)valueKW9M[1];
+                    // 30110: 15 / 30 / 60
+                    this.KW9M.demand_Interval2 = (ushort)valueKW9M[2];
+                    this.KW9M.demand_IntervalCur = (ushort)valueKW9M[3];
+                    // 30111: 0=>手動   1=>自動  2=>通信
+                    this.KW9M.demand_30Method = (KW9MParams.Dem30Method)valueKW9M[4];
+                    // 30112: 0=>input1   1=>input2
+                    this.KW9M.demand_30Input = (KW9MParams.Dem30Input)valueKW9M[5];
+                    // 30113: 0=>電力量(kW) 1=>流量(balーday) 2=>流量(Lーday)
+                    //        3=>流量(balーh) 4=>流量(Lーh) 5=>ガス流量(m3h) 6=>ガス流量(m3d)
+                    this.KW9M.demand_30PlsUnit = (KW9MParams.Dem30PlsUnit)valueKW9M[6];
+                    // 30114,30115
+                    this.KW9M.demand_30PlsRate = (uint)((ushort)valueKW9M[7] + (ushort)valueKW9M[8] * 65536);
+                    // 30116 0=>0.001 0.1
+                    this.KW9M.demand_30PlsFact = (KW9MParams.Dem30PlsFact)valueKW9M[9];
                 }
 
                 this.Modified = true;

@@ -82,8 +82,6 @@ namespace NorriDex {
                 return this.comPort != null && this.comPort.IsOpen;
             }
 		}
-	#endregion
-	#region　MCCommの実装
 
 	protected override void postInterval() {
 	  Thread.Sleep(MCMewtocol.timeInterval);
@@ -407,7 +405,7 @@ namespace NorriDex {
 
 	}
 	#endregion
-	#region　通信の開始と停止
+	#region　ポートの操作
 
 	/// <summary>
 	/// 通信処理を開始・再開する

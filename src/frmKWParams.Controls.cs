@@ -672,7 +672,7 @@ namespace NorriDex
         {
             int n = Array.IndexOf(cbDTtype, sender);
 
-            numDTvalue[n].Hexadecimal = (cbDTtype[n].SelectedIndex >= (int)KWManualParam.DataType.HEX4);
+            numDTvalue[n].Hexadecimal = (cbDTtype[n].SelectedIndex >= 4);
             if (bManual_IgnoreChangeEvent != true)
             {
                 ParamsValueChanged();
